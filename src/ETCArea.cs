@@ -1,0 +1,75 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+[Serializable]
+public class ETCArea : MonoBehaviour
+{
+	public enum AreaPreset
+	{
+		/// <summary>
+		/// ApplyPreset changes nothing for Choose.
+		/// </summary>
+		Choose,
+		TopLeft,
+		TopRight,
+		BottomLeft,
+		BottomRight
+	}
+
+	public bool show;
+
+	public ETCArea()
+	{
+		// Awake applies this to the Image, hiding the touch area when false.
+		show = true;
+	}
+
+	public void Awake()
+	{
+		GetComponent<Image>().enabled = show;
+	}
+
+	public void ApplyPreset(AreaPreset preset)
+	{
+		// Every preset makes a rect half the parent's width and height, anchored at one corner.
+		RectTransform component = base.transform.parent.GetComponent<RectTransform>();
+		switch (preset)
+		{
+		case AreaPreset.TopRight:
+			base.rectTransform().anchoredPosition = new Vector2(component.rect.width / 4f, component.rect.height / 4f);
+			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, component.rect.width / 2f);
+			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, component.rect.height / 2f);
+			base.rectTransform().anchorMin = new Vector2(1f, 1f);
+			base.rectTransform().anchorMax = new Vector2(1f, 1f);
+			// Half the size is offset inward so, with a centred pivot, the edges meet the corner.
+			// A parent of 800×600 gives 400×300 at (-200, -150) from the top right.
+			base.rectTransform().anchoredPosition = new Vector2((0f - base.rectTransform().sizeDelta.x) / 2f, (0f - base.rectTransform().sizeDelta.y) / 2f);
+			break;
+		case AreaPreset.TopLeft:
+			base.rectTransform().anchoredPosition = new Vector2((0f - component.rect.width) / 4f, component.rect.height / 4f);
+			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, component.rect.width / 2f);
+			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, component.rect.height / 2f);
+			base.rectTransform().anchorMin = new Vector2(0f, 1f);
+			base.rectTransform().anchorMax = new Vector2(0f, 1f);
+			base.rectTransform().anchoredPosition = new Vector2(base.rectTransform().sizeDelta.x / 2f, (0f - base.rectTransform().sizeDelta.y) / 2f);
+			break;
+		case AreaPreset.BottomRight:
+			base.rectTransform().anchoredPosition = new Vector2(component.rect.width / 4f, (0f - component.rect.height) / 4f);
+			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, component.rect.width / 2f);
+			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, component.rect.height / 2f);
+			base.rectTransform().anchorMin = new Vector2(1f, 0f);
+			base.rectTransform().anchorMax = new Vector2(1f, 0f);
+			base.rectTransform().anchoredPosition = new Vector2((0f - base.rectTransform().sizeDelta.x) / 2f, base.rectTransform().sizeDelta.y / 2f);
+			break;
+		case AreaPreset.BottomLeft:
+			base.rectTransform().anchoredPosition = new Vector2((0f - component.rect.width) / 4f, (0f - component.rect.height) / 4f);
+			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, component.rect.width / 2f);
+			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, component.rect.height / 2f);
+			base.rectTransform().anchorMin = new Vector2(0f, 0f);
+			base.rectTransform().anchorMax = new Vector2(0f, 0f);
+			base.rectTransform().anchoredPosition = new Vector2(base.rectTransform().sizeDelta.x / 2f, base.rectTransform().sizeDelta.y / 2f);
+			break;
+		}
+	}
+}

@@ -1,0 +1,97 @@
+using UnityEngine;
+
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public class networkislemci : MonoBehaviour
+{
+    public GameObject cameram;
+    public GameObject oyun;
+    public GameObject harita;
+
+    public GameObject[] karakter;
+
+    public GameObject[] spawnnoktalari;
+
+    public GameObject[] loot;
+    public GameObject[] zomloot;
+
+    bool ilk;
+    // Use this for initialization
+    void Start()
+    {
+        // The frame rate is capped at 30.
+        Application.targetFrameRate = 30;
+    }
+
+    public void canlan()
+    {
+        // Only a server running in server mode enables the update and online components and fills
+        // the loot and zombie spawners. The ilk flag makes that spawning happen just once.
+        if (GameObject.Find("Data").GetComponent<oyungiris>().server && Network.isServer) //serverimsa
+        {
+                GameObject.Find("Data").GetComponent<guncelleme>().enabled = true;
+
+                GameObject.Find("Data").GetComponent<onlinekontrol>().enabled = true;
+
+                if (!ilk)
+                {
+                    ilk = true;
+                    loot = GameObject.FindGameObjectsWithTag("loot");
+                    zomloot = GameObject.FindGameObjectsWithTag("zombispawn");
+
+                    int sayi = 0;
+
+                    for (int i = 0; i < loot.Length; i++)
+                    {
+                        loot[sayi].active = true;
+
+                        loot[sayi].GetComponent<Lootspawn>().ilkdog();
+
+                        sayi++;
+                    }
+
+                    int z = 0;
+                    for (int i = 0; i < zomloot.Length; i++)
+                    {
+                        zomloot[z].active = true;
+                        zomloot[z].GetComponent<Zombiespawn>().ilkdog();
+
+                        z++;
+                    }
+                }
+        }
+        else //clientsa
+        {
+            ObscuredPrefs.SetInt("benimdog", 0);
+
+            spawnnoktalari = GameObject.FindGameObjectsWithTag("spawn");
+
+            // Position and rotation come from two separate random picks, so a player can take one
+            // spawn point's position and another's facing. The character index comes from the
+            // saved selection.
+            GameObject gg = Network.Instantiate(karakter[ObscuredPrefs.GetInt("secilenkarakter")], spawnnoktalari[Random.Range(0, spawnnoktalari.Length)].transform.position, spawnnoktalari[Random.Range(0, spawnnoktalari.Length)].transform.rotation, 0) as GameObject;
+            
+            // Control and crafting are turned on only on this locally created copy.
+            gg.GetComponent<FPSPlayerControl>().enabled = true;
+            gg.GetComponent<Craft>().enabled = true;
+
+            gg.GetComponent<Craft>().harita = harita;
+            gg.GetComponent<baglanti>().enabled = true;
+            gg.GetComponent<baglanti>().kendim = gg;
+       
+            GetComponent<oyungiris>().kontrol = false;
+
+            GameObject.Find("Inventory").GetComponent<inventoryresimislemci>().enabled = true;
+            // The scene's own listener is turned off now that the player object has spawned.
+            GetComponent<AudioListener>().enabled = false;
+        }
+    }
+
+    void OnPlayerDisconnected(NetworkPlayer player)
+    {
+        // When a player leaves, their buffered RPCs and network objects are cleared so new joiners
+        // don't receive them.
+        Network.RemoveRPCs(player);
+        Network.DestroyPlayerObjects(player);
+    }
+}
