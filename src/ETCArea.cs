@@ -37,38 +37,38 @@ public class ETCArea : MonoBehaviour
 		switch (preset)
 		{
 		case AreaPreset.TopRight:
-			base.rectTransform().anchoredPosition = new Vector2(component.rect.width / 4f, component.rect.height / 4f);
-			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, component.rect.width / 2f);
-			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, component.rect.height / 2f);
-			base.rectTransform().anchorMin = new Vector2(1f, 1f);
-			base.rectTransform().anchorMax = new Vector2(1f, 1f);
+			this.rectTransform().anchoredPosition = new Vector2(component.rect.width / 4f, component.rect.height / 4f);
+			this.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, component.rect.width / 2f);
+			this.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, component.rect.height / 2f);
+			this.rectTransform().anchorMin = new Vector2(1f, 1f);
+			this.rectTransform().anchorMax = new Vector2(1f, 1f);
 			// Half the size is offset inward so, with a centred pivot, the edges meet the corner.
 			// A parent of 800×600 gives 400×300 at (-200, -150) from the top right.
-			base.rectTransform().anchoredPosition = new Vector2((0f - base.rectTransform().sizeDelta.x) / 2f, (0f - base.rectTransform().sizeDelta.y) / 2f);
+			this.rectTransform().anchoredPosition = new Vector2((0f - this.rectTransform().sizeDelta.x) / 2f, (0f - this.rectTransform().sizeDelta.y) / 2f);
 			break;
 		case AreaPreset.TopLeft:
-			base.rectTransform().anchoredPosition = new Vector2((0f - component.rect.width) / 4f, component.rect.height / 4f);
-			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, component.rect.width / 2f);
-			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, component.rect.height / 2f);
-			base.rectTransform().anchorMin = new Vector2(0f, 1f);
-			base.rectTransform().anchorMax = new Vector2(0f, 1f);
-			base.rectTransform().anchoredPosition = new Vector2(base.rectTransform().sizeDelta.x / 2f, (0f - base.rectTransform().sizeDelta.y) / 2f);
+			this.rectTransform().anchoredPosition = new Vector2((0f - component.rect.width) / 4f, component.rect.height / 4f);
+			this.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, component.rect.width / 2f);
+			this.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, component.rect.height / 2f);
+			this.rectTransform().anchorMin = new Vector2(0f, 1f);
+			this.rectTransform().anchorMax = new Vector2(0f, 1f);
+			this.rectTransform().anchoredPosition = new Vector2(this.rectTransform().sizeDelta.x / 2f, (0f - this.rectTransform().sizeDelta.y) / 2f);
 			break;
 		case AreaPreset.BottomRight:
-			base.rectTransform().anchoredPosition = new Vector2(component.rect.width / 4f, (0f - component.rect.height) / 4f);
-			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, component.rect.width / 2f);
-			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, component.rect.height / 2f);
-			base.rectTransform().anchorMin = new Vector2(1f, 0f);
-			base.rectTransform().anchorMax = new Vector2(1f, 0f);
-			base.rectTransform().anchoredPosition = new Vector2((0f - base.rectTransform().sizeDelta.x) / 2f, base.rectTransform().sizeDelta.y / 2f);
+			this.rectTransform().anchoredPosition = new Vector2(component.rect.width / 4f, (0f - component.rect.height) / 4f);
+			this.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, component.rect.width / 2f);
+			this.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, component.rect.height / 2f);
+			this.rectTransform().anchorMin = new Vector2(1f, 0f);
+			this.rectTransform().anchorMax = new Vector2(1f, 0f);
+			this.rectTransform().anchoredPosition = new Vector2((0f - this.rectTransform().sizeDelta.x) / 2f, this.rectTransform().sizeDelta.y / 2f);
 			break;
 		case AreaPreset.BottomLeft:
-			base.rectTransform().anchoredPosition = new Vector2((0f - component.rect.width) / 4f, (0f - component.rect.height) / 4f);
-			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, component.rect.width / 2f);
-			base.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, component.rect.height / 2f);
-			base.rectTransform().anchorMin = new Vector2(0f, 0f);
-			base.rectTransform().anchorMax = new Vector2(0f, 0f);
-			base.rectTransform().anchoredPosition = new Vector2(base.rectTransform().sizeDelta.x / 2f, base.rectTransform().sizeDelta.y / 2f);
+			this.rectTransform().anchoredPosition = new Vector2((0f - component.rect.width) / 4f, (0f - component.rect.height) / 4f);
+			this.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, component.rect.width / 2f);
+			this.rectTransform().SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, component.rect.height / 2f);
+			this.rectTransform().anchorMin = new Vector2(0f, 0f);
+			this.rectTransform().anchorMax = new Vector2(0f, 0f);
+			this.rectTransform().anchoredPosition = new Vector2(this.rectTransform().sizeDelta.x / 2f, this.rectTransform().sizeDelta.y / 2f);
 			break;
 		}
 	}

@@ -130,6 +130,7 @@ public class Grafiksecenegi : MonoBehaviour {
  			}
 	
 		ObscuredPrefs.SetInt ("grafik", grafik);
+		ObscuredPrefs.SetInt ("ilkdegil", 1);
 		QualitySettings.SetQualityLevel(ObscuredPrefs.GetInt("grafik"), true);
 	}
 	
