@@ -70,9 +70,25 @@ namespace UnityEngine
                 Prefabler.Clear();
                 loadedLevelName = name;
                 sahneler[name]();
+                foreach (GameObject g in Nesneler.Concat(Prefabler.Values)) Serilestir(g);
                 Uyandir();
             }
             finally { Current = onceki; }
+        }
+
+        // As Unity's scene loading does, a script's public string, array and list fields that the
+        // scene left empty are read back as "" and empty collections, not null.
+        static void Serilestir(GameObject g)
+        {
+            foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>())
+                foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+                {
+                    if (f.GetValue(mb) != null) continue;
+                    if (f.FieldType == typeof(string)) f.SetValue(mb, "");
+                    else if (f.FieldType.IsArray) f.SetValue(mb, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+                    else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(mb, Activator.CreateInstance(f.FieldType));
+                }
+            foreach (Transform k in g.transform.cocuklar) Serilestir(k.gameObject);
         }
 
         // Runs one frame of dt seconds, as the engine's player loop does.
@@ -326,7 +342,11 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { World.Current.Yaz(message == null ? "Null" : message.ToString()); }
-        public static void LogException(Exception e) { World.Current.Yaz(e.GetType().Name + ": " + e.Message); }
+        public static void LogException(Exception e)
+        {
+            string yer = (e.StackTrace ?? "").Split('\n')[0].Trim();
+            World.Current.Yaz(e.GetType().Name + ": " + e.Message + " " + yer);
+        }
     }
 
     public static class Application
