@@ -65,6 +65,14 @@ public static class Program
                         durum = "kayitbekle";
                     }
                     break;
+                case "oyun":
+                    Craft ben = Oyuncum();
+                    if (ben != null && ben.kamera.GetComponent<Neyebakiyorum>().enabled)
+                    {
+                        Console.WriteLine("== joined the host; " + ben.name + " spawned at " + ben.transform.position + ", the host's items and zombies placed");
+                        durum = "oynuyor";
+                    }
+                    break;
                 case "kayitbekle":
                     if (kk.kayitbasarili.activeSelf)
                     {
@@ -86,17 +94,24 @@ public static class Program
         oyuncu.Shutdown();
     }
 
+    // The player's own character in the current world.
+    public static Craft Oyuncum()
+    {
+        foreach (Craft k in UnityEngine.Object.FindObjectsOfType<Craft>()) if (k.enabled) return k;
+        return null;
+    }
+
     static void Yazdir(World host, World oyuncu)
     {
         oyuncu.MakeCurrent();
-        Craft c = null;
-        foreach (Craft k in UnityEngine.Object.FindObjectsOfType<Craft>()) if (k.enabled) c = k;
+        Craft c = Oyuncum();
         int esya = GameObject.FindGameObjectsWithTag("item").Length, zombi = GameObject.FindGameObjectsWithTag("zombis").Length;
+        string yerlesen = " (" + GameObject.Find("itemler").transform.childCount + " under 'itemler', " + GameObject.Find("zombiler").transform.childCount + " under 'zombiler')";
         Console.WriteLine(c == null
             ? "== t=" + oyuncu.time.ToString("0") + "s: no player yet; items " + esya + ", zombies " + zombi + " in the player's world"
             : "== t=" + oyuncu.time.ToString("0") + "s: " + c.name + " health " + c.can + ", hunger " + c.aclik + ", thirst " + c.susuzluk
               + ", items '" + ObscuredPrefs.GetString("itemtext") + "', wood " + c.tahta + ", grass " + c.ot + ", stone " + c.kaya
-              + "; items " + esya + ", zombies " + zombi + " in the player's world");
+              + "; items " + esya + ", zombies " + zombi + " in the player's world" + yerlesen);
         host.MakeCurrent();
         Console.WriteLine("== host: " + GameObject.Find("baglitext").GetComponent<UnityEngine.UI.Text>().text);
     }

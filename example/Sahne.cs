@@ -143,7 +143,7 @@ public static class Sahne
 
         // The world: points, resource nodes, trees and obstacles.
         Nesne("spawn1", new Vector3(0, 0, 0), null, "spawn");
-        Nesne("spawn2", new Vector3(4, 0, 0), null, "spawn");
+        Nesne("spawn2", new Vector3(4, 0, 0), null, "spawn").transform.rotation = Quaternion.Euler(0, 90, 0);
         foreach (Vector3 yer in new[] { new Vector3(0, 0, 20), new Vector3(20, 0, 20) })
         {
             GameObject nokta = Nesne("loot", yer, null, "loot");

@@ -66,10 +66,10 @@ public class networkislemci : MonoBehaviour
 
             spawnnoktalari = GameObject.FindGameObjectsWithTag("spawn");
 
-            // Position and rotation come from two separate random picks, so a player can take one
-            // spawn point's position and another's facing. The character index comes from the
-            // saved selection.
-            GameObject gg = Network.Instantiate(karakter[ObscuredPrefs.GetInt("secilenkarakter")], spawnnoktalari[Random.Range(0, spawnnoktalari.Length)].transform.position, spawnnoktalari[Random.Range(0, spawnnoktalari.Length)].transform.rotation, 0) as GameObject;
+            // Position and rotation come from one random spawn point. The character index comes
+            // from the saved selection.
+            GameObject nokta = spawnnoktalari[Random.Range(0, spawnnoktalari.Length)];
+            GameObject gg = Network.Instantiate(karakter[ObscuredPrefs.GetInt("secilenkarakter")], nokta.transform.position, nokta.transform.rotation, 0) as GameObject;
             
             // Control and crafting are turned on only on this locally created copy.
             gg.GetComponent<FPSPlayerControl>().enabled = true;

@@ -79,3 +79,57 @@ static class Oyun
 
     public static string YeniAd() { return "u" + System.Guid.NewGuid().ToString("N").Substring(0, 10); }
 }
+
+// A host world and a player world in scene "menu"; both leave the network when disposed.
+sealed class Mac : System.IDisposable
+{
+    public readonly World host = Oyun.Dunya(true), oyuncu = Oyun.Dunya(false);
+    public readonly string ad = Oyun.YeniAd();
+
+    public Mac(int karakter = 0)
+    {
+        ZombieDb.Sunucu.Kullanicilar[ad] = new ZombieDb.Kullanici { sifre = "s" };
+        Adim(0.2f);
+        // The player logs in.
+        oyuncu.MakeCurrent();
+        Oyun.Kayit.id.text = ad;
+        Oyun.Kayit.pass.text = "s";
+        Oyun.Kayit.Girisyapb();
+        Bekle(() => Oyun.Kayit.anamenu.activeSelf);
+        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("secilenkarakter", karakter);
+    }
+
+    public void Adim(float saniye, float dt = 0.1f)
+    {
+        for (float t = 0; t < saniye - 1e-4f; t += dt) { host.Step(dt); oyuncu.Step(dt); }
+    }
+
+    public void Bekle(System.Func<bool> kosul, World bakilan = null)
+    {
+        var saat = System.Diagnostics.Stopwatch.StartNew();
+        (bakilan ?? oyuncu).MakeCurrent();
+        while (!kosul())
+        {
+            Assert.True(saat.Elapsed.TotalSeconds < 20, "timed out");
+            Adim(0.1f);
+            (bakilan ?? oyuncu).MakeCurrent();
+            System.Threading.Thread.Sleep(2);
+        }
+    }
+
+    // Presses play and waits until the player is in the game: its character spawned and the
+    // host's items and zombies placed, the camera on.
+    public Craft Katil()
+    {
+        oyuncu.MakeCurrent();
+        GameObject.Find("Data").GetComponent<oyungiris>().baglan();
+        Bekle(() => Program.Oyuncum() != null && Program.Oyuncum().kamera.GetComponent<Neyebakiyorum>().enabled);
+        return Program.Oyuncum();
+    }
+
+    public void Dispose()
+    {
+        oyuncu.Shutdown();
+        host.Shutdown();
+    }
+}
