@@ -255,7 +255,7 @@ public static class Sahne
         nv.observed = p.transform;
         Ekle<Animator>(p);
         Ekle<AudioSource>(p, a => a.clip = Ses("adim"));
-        Kutu(p, new Vector3(0.8f, 1.8f, 0.8f), new Vector3(0, 0.9f, 0));
+        Kutu(p, new Vector3(0.8f, 1.8f, 0.8f), new Vector3(0, 0.9f, 0), true);
         GameObject kamera = Nesne("kamera", p, false);
         kamera.transform.localPosition = new Vector3(0, 1.6f, 0);
         Camera cam = Ekle<Camera>(kamera);

@@ -389,7 +389,7 @@ public class FPSPlayerControl : MonoBehaviour
 							{
 								crossd.SetActive(value: true);
 								crossd.GetComponent<kendinikapa>().kapat();
-								karsikonum.GetComponent<benimnet>().nt.RPC("damage", RPCMode.All, hasar);
+								karsikonum.GetComponent<benimnet>().nt.RPC("damage", RPCMode.All, (int)hasar);
 							}
 							else if (hit.transform.gameObject.name == "kafa")
 							{
@@ -406,7 +406,7 @@ public class FPSPlayerControl : MonoBehaviour
 								crossd.SetActive(value: true);
 								crossd.GetComponent<kendinikapa>().kapat();
 								karsikonum.GetComponent<benimnet>().nt.RPC("don", RPCMode.All);
-								karsikonum.GetComponent<benimnet>().nt.RPC("damage", RPCMode.All, hasar);
+								karsikonum.GetComponent<benimnet>().nt.RPC("damage", RPCMode.All, (int)hasar);
 							}
 							else if (hit.transform.gameObject.name == "kafa")
 							{
@@ -481,7 +481,7 @@ public class FPSPlayerControl : MonoBehaviour
 		atesetmeyebasla = false;
 		GetComponent<Craft>().mermi = mermi;
 		GetComponent<Craft>().mermiguncelle(inv.GetComponent<inventoryresimislemci>().eldeki, elimdeki, mermi);
-		PlayerPrefs.SetInt("yolladim", 1);
+		ObscuredPrefs.SetInt("yolladim", 1);
 		atesettim = true;
 	}
 

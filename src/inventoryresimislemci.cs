@@ -718,15 +718,19 @@ public class inventoryresimislemci : MonoBehaviour {
 			craftobje.GetComponent<NetworkView>().RPC ("kayaguncelle", RPCMode.All, craftobje.GetComponent<Craft>().kaya - CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("istenilenkaya")/2);
 			switch(elimdeki){
 				case "M4A1":
+				case "AM4A1":
 				craftobje.GetComponent<Craft>().mermiguncelle(eldeki,elimdeki,30);
 					break;
 				case "AKM":
+				case "AAKM":
 				craftobje.GetComponent<Craft>().mermiguncelle(eldeki,elimdeki,20);
 					break;
 				case "AWM":
+				case "AAWM":
 				craftobje.GetComponent<Craft>().mermiguncelle(eldeki,elimdeki,10);
 					break;
 				case "M107":
+				case "AM107":
 				craftobje.GetComponent<Craft>().mermiguncelle(eldeki,elimdeki,5);
 					break;
 			}
@@ -735,7 +739,8 @@ public class inventoryresimislemci : MonoBehaviour {
 			mermitext.active = true;
 			// The slot is re-read after refilling, so the label shows the updated round count.
 			craftobje.GetComponent<Craft>().itemcagir(eldeki-1);
-			mermitext.GetComponent<Text>().text = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger");			
+			mermitextz.GetComponent<Text>().text = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger");
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("elimdekidegisti",1);
 			craftobje.GetComponent<Craft>().itemleritextle();
 			craftobje.GetComponent<Craft>().crafttextle();
 			// The server-side info is refreshed last, after the local resource and item texts are

@@ -80,28 +80,43 @@ static class Oyun
     public static string YeniAd() { return "u" + System.Guid.NewGuid().ToString("N").Substring(0, 10); }
 }
 
-// A host world and a player world in scene "menu"; both leave the network when disposed.
+// A host world and player worlds in scene "menu", the players logged in; all leave the network
+// when disposed.
 sealed class Mac : System.IDisposable
 {
-    public readonly World host = Oyun.Dunya(true), oyuncu = Oyun.Dunya(false);
-    public readonly string ad = Oyun.YeniAd();
+    public readonly World host = Oyun.Dunya(true);
+    public readonly System.Collections.Generic.List<World> oyuncular = new System.Collections.Generic.List<World>();
+    public World oyuncu { get { return oyuncular[0]; } }
+    public string ad;
 
-    public Mac(int karakter = 0)
+    public Mac(int karakter = 0, string itemtext = "", string crafttext = "")
     {
-        ZombieDb.Sunucu.Kullanicilar[ad] = new ZombieDb.Kullanici { sifre = "s" };
+        ad = Ekle(karakter, itemtext, crafttext);
+    }
+
+    public string Ekle(int karakter = 0, string itemtext = "", string crafttext = "")
+    {
+        string ad = Oyun.YeniAd();
+        ZombieDb.Sunucu.Kullanicilar[ad] = new ZombieDb.Kullanici { sifre = "s", itemtext = itemtext, crafttext = crafttext };
+        World w = Oyun.Dunya(false);
+        oyuncular.Add(w);
         Adim(0.2f);
-        // The player logs in.
-        oyuncu.MakeCurrent();
+        w.MakeCurrent();
         Oyun.Kayit.id.text = ad;
         Oyun.Kayit.pass.text = "s";
         Oyun.Kayit.Girisyapb();
-        Bekle(() => Oyun.Kayit.anamenu.activeSelf);
+        Bekle(() => Oyun.Kayit.anamenu.activeSelf, w);
         CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("secilenkarakter", karakter);
+        return ad;
     }
 
     public void Adim(float saniye, float dt = 0.1f)
     {
-        for (float t = 0; t < saniye - 1e-4f; t += dt) { host.Step(dt); oyuncu.Step(dt); }
+        for (float t = 0; t < saniye - 1e-4f; t += dt)
+        {
+            host.Step(dt);
+            foreach (World w in oyuncular) w.Step(dt);
+        }
     }
 
     public void Bekle(System.Func<bool> kosul, World bakilan = null)
@@ -118,18 +133,19 @@ sealed class Mac : System.IDisposable
     }
 
     // Presses play and waits until the player is in the game: its character spawned and the
-    // host's items and zombies placed, the camera on.
-    public Craft Katil()
+    // host's items and zombies placed.
+    public Craft Katil(World w = null)
     {
-        oyuncu.MakeCurrent();
+        w = w ?? oyuncu;
+        w.MakeCurrent();
         GameObject.Find("Data").GetComponent<oyungiris>().baglan();
-        Bekle(() => Program.Oyuncum() != null && Program.Oyuncum().kamera.GetComponent<Neyebakiyorum>().enabled);
+        Bekle(() => Program.Oyuncum() != null && Program.Oyuncum().kamera.GetComponent<Neyebakiyorum>().enabled, w);
         return Program.Oyuncum();
     }
 
     public void Dispose()
     {
-        oyuncu.Shutdown();
+        foreach (World w in oyuncular) w.Shutdown();
         host.Shutdown();
     }
 }

@@ -37,12 +37,13 @@ namespace UnityEngine
     public static class Physics
     {
         // The nearest enabled collider of an active object along the ray; a box that holds the
-        // ray's origin is not hit, as in Unity.
+        // ray's origin is not hit, as in Unity, and triggers are not hit, as with Unity's
+        // "Raycasts Hit Triggers" off.
         public static bool Raycast(Ray ray, out RaycastHit hitInfo)
         {
             hitInfo = default;
             float enYakin = float.MaxValue;
-            foreach (Collider c in Hepsi(World.Current))
+            foreach (Collider c in Hepsi(World.Current).Where(c => !c.isTrigger))
             {
                 if (!Kesisir(ray, c.Min, c.Max, out float t) || t >= enYakin) continue;
                 enYakin = t;

@@ -1,0 +1,228 @@
+using System.Linq;
+using CodeStage.AntiCheat.ObscuredTypes;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class OynanisTest
+{
+    static inventoryresimislemci Env(Craft ben) { return ben.inv.GetComponent<inventoryresimislemci>(); }
+
+    // Chooses the slot and uses it, then lets a frame pass for the hand to change.
+    static void Kullan(Mac m, Craft ben, int slot)
+    {
+        Env(ben).kullanmenugel(slot);
+        Env(ben).kullan();
+        m.Adim(0.2f);
+        m.oyuncu.MakeCurrent();
+    }
+
+    // Looks at the point and fires (or swings) once.
+    static void Ates(Mac m, Craft ben, Vector3 nokta)
+    {
+        ben.kamera.transform.LookAt(nokta);
+        ben.GetComponent<FPSPlayerControl>().atesbasla();
+        ben.GetComponent<FPSPlayerControl>().atesdur();
+        m.Adim(1.3f);
+        m.oyuncu.MakeCurrent();
+    }
+
+    static string Label(Craft ben) { return Env(ben).mermitextz.GetComponent<Text>().text; }
+
+    static Craft Kopya(World w, string ad)
+    {
+        w.MakeCurrent();
+        return Object.FindObjectsOfType<Craft>().Single(c => c.name == ad);
+    }
+
+    [Fact]
+    public void KayitliEsyalarYuvalaraResimleriyleDolar()
+    {
+        using (var m = new Mac(0, "M4A1&12%ELMA&1%"))
+        {
+            Craft ben = m.Katil();
+            var e = Env(ben);
+            Assert.Equal(new[] { "M4A1", "ELMA" }, ben.inventorymermisiz);
+            Assert.Equal(e.m4a1, e.slotlar[0].GetComponent<Image>().sprite);
+            Assert.Equal(e.apple, e.slotlar[1].GetComponent<Image>().sprite);
+            Assert.Equal(e.arkakutus, e.slotlar[2].GetComponent<Image>().sprite);
+        }
+    }
+
+    [Fact]
+    public void BakilanEsyaAlinirVeDoluEnvanterUyarir()
+    {
+        using (var m = new Mac(0, string.Concat(Enumerable.Repeat("SODA&1%", 19))))
+        {
+            Craft ben = m.Katil();
+            GameObject[] esyalar = GameObject.FindGameObjectsWithTag("item").OrderBy(g => g.transform.position.x).ToArray();
+            GameObject al = GameObject.Find("al");
+            string ad = esyalar[0].GetComponent<bilgiler>().ismim;
+            ben.transform.position = esyalar[0].transform.position - new Vector3(0, 0, 2);
+            ben.kamera.transform.LookAt(esyalar[0].transform.position + new Vector3(0, 0.3f, 0));
+            m.Adim(0.1f);
+            m.oyuncu.MakeCurrent();
+            Assert.True(al.activeSelf);
+            Env(ben).itemekle();
+            m.Adim(0.3f);
+            m.oyuncu.MakeCurrent();
+            Assert.Equal(20, ben.inventory.Count);
+            Assert.Equal(ad, ben.inventorymermisiz[19]);
+            Assert.True(esyalar[0] == null);
+            Assert.False(al.activeSelf);
+            m.host.MakeCurrent();
+            Assert.Single(GameObject.FindGameObjectsWithTag("item"));
+            Assert.Contains(GameObject.FindGameObjectsWithTag("loot"), n => n.GetComponent<Lootspawn>().lootum == null);
+
+            // A full inventory shows the warning and leaves the item.
+            m.oyuncu.MakeCurrent();
+            ben.transform.position = esyalar[1].transform.position - new Vector3(0, 0, 2);
+            ben.kamera.transform.LookAt(esyalar[1].transform.position + new Vector3(0, 0.3f, 0));
+            m.Adim(0.1f);
+            m.oyuncu.MakeCurrent();
+            Env(ben).itemekle();
+            Assert.True(Env(ben).agirliktanalinamaditext.activeSelf);
+            m.Adim(0.3f);
+            m.oyuncu.MakeCurrent();
+            Assert.Equal(20, ben.inventory.Count);
+            Assert.True(esyalar[1] != null);
+            Assert.False(esyalar[1].GetComponent<bilgiler>().kullanildim);
+        }
+    }
+
+    [Fact]
+    public void KullanSilahiTakarYiyecegiTuketirMedkitKaraktereGoreIyilestirir()
+    {
+        using (var m = new Mac(3, "M4A1&12%ELMA&1%KATANA&1%MEDKIT&1%"))
+        {
+            Craft ben = m.Katil();
+            Kullan(m, ben, 1);
+            Assert.Equal("12", Label(ben));
+            Assert.True(GameObject.Find("ates").GetComponent<Button>().interactable);
+            Assert.True(ben.GetComponent<FPSPlayerControl>().sm4a1.activeSelf);
+            Assert.True(Kopya(m.host, m.ad).GetComponent<FPSPlayerControl>().sm4a1.activeSelf);
+
+            m.oyuncu.MakeCurrent();
+            Kullan(m, ben, 2);
+            Assert.Equal(120, (int)ben.aclik);
+            Assert.Equal(new[] { "M4A1", "KATANA", "MEDKIT" }, ben.inventorymermisiz);
+
+            Kullan(m, ben, 2);
+            Assert.True(ben.GetComponent<FPSPlayerControl>().skatana.activeSelf);
+            Assert.False(ben.GetComponent<FPSPlayerControl>().sm4a1.activeSelf);
+
+            ben.networkView.RPC("damage", RPCMode.All, 50);
+            Kullan(m, ben, 3);
+            Assert.Equal(120, (int)ben.can);
+            Assert.Equal(120, ObscuredPrefs.GetInt("can"));
+            Assert.Equal(new[] { "M4A1", "KATANA" }, ben.inventorymermisiz);
+        }
+    }
+
+    [Fact]
+    public void AtilanEsyaHerDunyadaDogarAVersiyonuEnvanterdeKalir()
+    {
+        using (var m = new Mac(0, "M4A1&25%AM4A1&30%"))
+        {
+            Craft ben = m.Katil();
+            Kullan(m, ben, 1);
+            Env(ben).kullanmenugel(1);
+            Env(ben).at();
+            Assert.Equal(new[] { "AM4A1" }, ben.inventorymermisiz);
+            Assert.Equal("", (string)Env(ben).elimdeki);
+            Assert.False(GameObject.Find("ates").GetComponent<Button>().interactable);
+            m.Adim(0.2f);
+            foreach (World w in new[] { m.oyuncu, m.host })
+            {
+                w.MakeCurrent();
+                GameObject atilan = GameObject.FindGameObjectsWithTag("item").Single(g => g.name == "M4A1");
+                Assert.Equal(25, (int)atilan.GetComponent<bilgiler>().kacmermi);
+                Assert.Equal(Kopya(w, m.ad).spawnnoktasi.transform.position, atilan.transform.position);
+            }
+
+            m.oyuncu.MakeCurrent();
+            Env(ben).kullanmenugel(1);
+            Env(ben).at();
+            Assert.Equal(new[] { "AM4A1" }, ben.inventorymermisiz);
+        }
+    }
+
+    [Fact]
+    public void DoldurBedeliOderVeSonrakiAtislarYeniMermiyiKullanir()
+    {
+        using (var m = new Mac(0, "M4A1&12%", "tahta&200%ot&60%kaya&0%"))
+        {
+            Craft ben = m.Katil();
+            Kullan(m, ben, 1);
+            Env(ben).doldur();
+            Assert.Equal("180", Env(ben).dmtahta.GetComponent<Text>().text);
+            Assert.Equal("54", Env(ben).dmot.GetComponent<Text>().text);
+            Env(ben).doldurtamamla();
+            m.Adim(0.1f);
+            m.oyuncu.MakeCurrent();
+            Assert.Equal(20, (int)ben.tahta);
+            Assert.Equal(6, (int)ben.ot);
+            Assert.Equal("30", Label(ben));
+            Ates(m, ben, new Vector3(0, 100, 0));
+            Assert.Equal("29", Label(ben));
+            Assert.Equal("M4A1&29", ben.inventory[0]);
+        }
+    }
+
+    [Fact]
+    public void DoldurAVersiyonunuDoldururYetmeyenKaynaklaDegistirmez()
+    {
+        using (var m = new Mac(0, "AAKM&5%AM107&0%", "tahta&100%ot&20%kaya&0%"))
+        {
+            Craft ben = m.Katil();
+            Kullan(m, ben, 1);
+            Env(ben).doldur();
+            Env(ben).doldurtamamla();
+            m.Adim(0.1f);
+            m.oyuncu.MakeCurrent();
+            Assert.Equal("AAKM&20", ben.inventory[0]);
+            Assert.Equal(25, (int)ben.tahta);
+            Assert.Equal(5, (int)ben.ot);
+
+            Kullan(m, ben, 2);
+            Env(ben).doldur();
+            Env(ben).doldurtamamla();
+            m.Adim(0.1f);
+            m.oyuncu.MakeCurrent();
+            Assert.Equal("AM107&0", ben.inventory[1]);
+            Assert.Equal(25, (int)ben.tahta);
+            Assert.Equal("0", Label(ben));
+        }
+    }
+
+    [Fact]
+    public void KaynakVurulunceAzalirKaynakVerirVeSonraGeriGelir()
+    {
+        using (var m = new Mac(0, "KATANA&1%"))
+        {
+            Craft ben = m.Katil();
+            Kullan(m, ben, 1);
+            GameObject kaya = GameObject.Find("kaya");
+            ben.transform.position = kaya.transform.position + new Vector3(3, 0, 0);
+            m.Adim(0.1f);
+            m.oyuncu.MakeCurrent();
+            Ates(m, ben, kaya.transform.position + new Vector3(0, 1.5f, 0));
+            Assert.Equal(10, (int)ben.kaya);
+            Assert.Equal("10", GameObject.Find("kayatext").GetComponent<Text>().text);
+            m.host.MakeCurrent();
+            Assert.Equal(50, (int)GameObject.Find("kaya").GetComponent<can>().canz);
+
+            m.oyuncu.MakeCurrent();
+            Ates(m, ben, kaya.transform.position + new Vector3(0, 1.5f, 0));
+            Assert.Equal(20, (int)ben.kaya);
+            Assert.False(kaya.transform.FindChild("Rock1").gameObject.activeSelf);
+            m.Adim(500, 1);
+            foreach (World w in new[] { m.oyuncu, m.host })
+            {
+                w.MakeCurrent();
+                Assert.True(GameObject.Find("kaya").transform.FindChild("Rock1").gameObject.activeSelf);
+                Assert.Equal(100, (int)GameObject.Find("kaya").GetComponent<can>().canz);
+            }
+        }
+    }
+}
