@@ -24,7 +24,7 @@ public class guncelleme : MonoBehaviour {
 			playerlar = GameObject.FindGameObjectsWithTag("Player");
 						for (int z = 0; z < playerlar.Length; z++) {
 								if (playerlar [z].gameObject.name != "beden" && playerlar [z].gameObject.name != "kafa"  && playerlar[z].GetComponent<Craft>().yollabana) {
-					playerlar [z].GetComponent<NetworkView> ().RPC("yollabana",RPCMode.Others);
+					playerlar [z].GetComponent<NetworkView> ().RPC("yollabana",RPCMode.All);
 										kontrol = false;
 										itemler = GameObject.FindGameObjectsWithTag ("item");
 					zombiler = GameObject.FindGameObjectsWithTag("zombis");

@@ -121,6 +121,7 @@ public class CokOyunculuTest
             Program.Oyuncum().inv.GetComponent<inventoryresimislemci>().oyundancik();
             m.Bekle(() => k.online == 0 && !Network.isClient && Program.Oyuncum() == null);
             Assert.Equal(1, GameObject.Find("Data").GetComponent<AndroidAdMobBannerInterstitial>().shown);
+            Assert.Equal("tahta&0%ot&0%kaya&0%", k.crafttext);
             Assert.True(GameObject.Find("Anamenu") != null);
             Assert.True(GameObject.Find("Data").GetComponent<AudioListener>().enabled);
         }

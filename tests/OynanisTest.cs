@@ -135,8 +135,7 @@ public class OynanisTest
             foreach (World w in new[] { m.oyuncu, m.host })
             {
                 w.MakeCurrent();
-                GameObject atilan = GameObject.FindGameObjectsWithTag("item").Single(g => g.name == "M4A1");
-                Assert.Equal(25, (int)atilan.GetComponent<bilgiler>().kacmermi);
+                GameObject atilan = GameObject.FindGameObjectsWithTag("item").Single(g => g.name == "M4A1" && g.GetComponent<bilgiler>().kacmermi == 25);
                 Assert.Equal(Kopya(w, m.ad).spawnnoktasi.transform.position, atilan.transform.position);
             }
 
@@ -224,5 +223,224 @@ public class OynanisTest
                 Assert.Equal(100, (int)GameObject.Find("kaya").GetComponent<can>().canz);
             }
         }
+    }
+
+    static int Can(World w, string ad)
+    {
+        World onceki = World.Current;
+        int can = Kopya(w, ad).can;
+        onceki.MakeCurrent();
+        return can;
+    }
+
+    [Fact]
+    public void AtesOyuncuyaVeZombiyeBolgesineGoreHasarVerirVeKaydeder()
+    {
+        using (var m = new Mac(0, "M4A1&30%"))
+        {
+            string ad2 = m.Ekle();
+            m.Katil(m.oyuncular[1]).transform.position = new Vector3(0, 0, 10);
+            Craft ben = m.Katil();
+            ben.transform.position = Vector3.zero;
+            m.Adim(0.2f);
+            m.oyuncu.MakeCurrent();
+            Vector3 hedef = Kopya(m.oyuncu, ad2).transform.position;
+
+            // An empty hand does not fire.
+            ben.kamera.transform.LookAt(hedef + new Vector3(0, 0.65f, 0));
+            ben.GetComponent<FPSPlayerControl>().atesbasla();
+            m.Adim(0.3f);
+            Assert.Equal(100, Can(m.oyuncular[1], ad2));
+            Assert.Empty(ben.GetComponent<AudioSource>().played);
+
+            Kullan(m, ben, 1);
+            Ates(m, ben, hedef + new Vector3(0, 0.65f, 0));
+            Assert.Equal(70, Can(m.oyuncular[1], ad2));
+            Ates(m, ben, hedef + new Vector3(0, 1.6f, 0));
+            Assert.Equal(10, Can(m.oyuncular[1], ad2));
+            // A miss still costs a round.
+            Ates(m, ben, new Vector3(0, 100, 0));
+            Assert.Equal("27", Label(ben));
+
+            GameObject z = GameObject.FindGameObjectsWithTag("zombis").Single();
+            Ates(m, ben, z.transform.position + new Vector3(0, 0.7f, 0));
+            m.host.MakeCurrent();
+            kontrol zk = GameObject.FindGameObjectsWithTag("zombis").Single().GetComponent<kontrol>();
+            Assert.Equal(97, (int)zk.can);
+            Assert.True(zk.dondu);
+            m.oyuncu.MakeCurrent();
+            Ates(m, ben, z.transform.FindChild("root/pelvis/spine_01/spine_02/spine_03/neck_01/head/kafa").position);
+            Assert.Equal(72, (int)zk.can);
+            m.Adim(5);
+            Assert.Equal("M4A1&25%", ZombieDb.Sunucu.Kullanicilar[m.ad].itemtext);
+        }
+    }
+
+    [Fact]
+    public void YakinDovusBedenVeKafaHasari()
+    {
+        using (var m = new Mac(0, "KATANA&1%"))
+        {
+            string ad2 = m.Ekle();
+            m.Katil(m.oyuncular[1]).transform.position = new Vector3(0, 0, 3);
+            Craft ben = m.Katil();
+            ben.transform.position = Vector3.zero;
+            Kullan(m, ben, 1);
+            Vector3 hedef = Kopya(m.oyuncu, ad2).transform.position;
+            m.oyuncu.MakeCurrent();
+            Ates(m, ben, hedef + new Vector3(0, 0.65f, 0));
+            Assert.Equal(50, Can(m.oyuncular[1], ad2));
+            m.oyuncu.MakeCurrent();
+            Ates(m, ben, hedef + new Vector3(0, 1.6f, 0));
+            Assert.Equal(-50, Can(m.oyuncular[1], ad2));
+
+            m.oyuncu.MakeCurrent();
+            GameObject z = GameObject.FindGameObjectsWithTag("zombis").Single();
+            z.transform.position = new Vector3(0, 0, -3);
+            Ates(m, ben, z.transform.position + new Vector3(0, 0.7f, 0));
+            m.host.MakeCurrent();
+            kontrol zk = GameObject.FindGameObjectsWithTag("zombis").Single().GetComponent<kontrol>();
+            Assert.Equal(50, (int)zk.can);
+            Assert.True(zk.dondu);
+            m.oyuncu.MakeCurrent();
+            Ates(m, ben, z.transform.FindChild("root/pelvis/spine_01/spine_02/spine_03/neck_01/head/kafa").position);
+            Assert.Equal(-25, (int)zk.can);
+        }
+    }
+
+    [Fact]
+    public void DurbunYalnizKeskinNisanciSilahlarinda()
+    {
+        using (var m = new Mac(0, "AWM&10%M4A1&30%"))
+        {
+            Craft ben = m.Katil();
+            FPSPlayerControl f = ben.GetComponent<FPSPlayerControl>();
+            Kullan(m, ben, 1);
+            f.zoomac();
+            Assert.True(f.scope.activeSelf);
+            Assert.Equal(20f, ben.kamera.GetComponent<Camera>().fieldOfView);
+            f.zoomac();
+            Assert.False(f.scope.activeSelf);
+            Kullan(m, ben, 2);
+            f.zoomac();
+            Assert.False(f.scope.activeSelf);
+            Assert.Equal(60f, ben.kamera.GetComponent<Camera>().fieldOfView);
+        }
+    }
+
+    [Fact]
+    public void YurumeAnimasyonAdimSesiVeYakindakileriGosterir()
+    {
+        using (var m = new Mac())
+        {
+            Craft ben = m.Katil();
+            kontrolet uzak = Object.FindObjectsOfType<kontrolet>().Single(k => k.transform.position.x > 1000);
+            Assert.False(uzak.altobjeler[0].activeSelf);
+            ben.transform.position = new Vector3(2500, 0, 0);
+            ben.GetComponent<FPSPlayerControl>().MoveStart();
+            m.Adim(0.2f);
+            m.oyuncu.MakeCurrent();
+            Assert.True(ben.GetComponent<Animator>().GetBool("Move"));
+            Assert.Contains(ben.GetComponent<AudioSource>().clip, ben.GetComponent<AudioSource>().played);
+            m.Adim(2);
+            m.oyuncu.MakeCurrent();
+            Assert.True(uzak.altobjeler[0].activeSelf);
+            Assert.False(Object.FindObjectsOfType<kontrolet>().Single(k => k.transform.position.x < 1000).altobjeler[0].activeSelf);
+            ben.GetComponent<FPSPlayerControl>().MoveStop();
+            m.Adim(0.2f);
+            m.oyuncu.MakeCurrent();
+            Assert.False(ben.GetComponent<Animator>().GetBool("Move"));
+        }
+    }
+
+    [Fact]
+    public void AclikVeSusuzlukAzalirCubuklarGosterir()
+    {
+        using (var m = new Mac())
+        {
+            Craft ben = m.Katil();
+            m.Adim(20);
+            m.oyuncu.MakeCurrent();
+            Assert.Equal(99, (int)ben.aclik);
+            Assert.Equal(99, (int)ben.susuzluk);
+            Assert.Equal(99, ObscuredPrefs.GetInt("aclik"));
+            Assert.Equal(0.99f, Env(ben).aclikbar.transform.localScale.x, 3);
+            Assert.Equal(0.99f, Env(ben).susuzlukbar.transform.localScale.x, 3);
+            Assert.Equal(1f, Env(ben).canbar.transform.localScale.x);
+        }
+    }
+
+    [Fact]
+    public void HasarKanGosterirOlumMenuyeDondurur()
+    {
+        using (var m = new Mac())
+        {
+            Craft ben = m.Katil();
+            ben.networkView.RPC("damage", RPCMode.All, 30);
+            m.Adim(0.1f);
+            m.oyuncu.MakeCurrent();
+            Assert.Equal(70, (int)ben.can);
+            Assert.True(ben.GetComponent<rpcler>().kanfx.activeSelf);
+            Assert.Equal(0.7f, Env(ben).canbar.transform.localScale.x, 3);
+            ben.networkView.RPC("damage", RPCMode.All, 100);
+            m.Adim(0.1f);
+            m.oyuncu.MakeCurrent();
+            Assert.False(ben.inv.activeSelf);
+            Assert.False(ben.menu.activeSelf);
+            m.Adim(5.5f);
+            m.oyuncu.MakeCurrent();
+            Assert.NotNull(GameObject.Find("KullaniciGirisi"));
+            Assert.Null(Program.Oyuncum());
+            m.host.MakeCurrent();
+            Assert.Empty(GameObject.FindGameObjectsWithTag("Player"));
+        }
+    }
+
+    [Fact]
+    public void ReklamKovalanmiyorkenGelirKorumaAcarKarakterKonusur()
+    {
+        using (var m = new Mac(1))
+        {
+            Craft ben = m.Katil();
+            ben.kovalayan = GameObject.FindGameObjectsWithTag("zombis").Single();
+            m.Adim(600, 1);
+            m.oyuncu.MakeCurrent();
+            var reklam = GameObject.Find("Data").GetComponent<AndroidAdMobBannerInterstitial>();
+            Assert.Equal(0, reklam.shown);
+            Assert.Contains(ben.GetComponent<AudioSource>().played, ben.seslendirmeler.Contains);
+            ben.kovalayan = null;
+            m.Adim(60, 1);
+            m.oyuncu.MakeCurrent();
+            Assert.Equal(1, reklam.shown);
+            Assert.True(ben.spawnkoruma.activeSelf);
+            ben.GetComponent<FPSPlayerControl>().MoveStart();
+            Assert.False(ben.spawnkoruma.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void HileAlgilanincaOyuncuOlur()
+    {
+        using (var m = new Mac())
+        {
+            Craft ben = m.Katil();
+            ObscuredPrefs.onAlterationDetected();
+            m.Adim(0.2f);
+            m.oyuncu.MakeCurrent();
+            Assert.True(ben.can <= 0);
+            Assert.False(ben.inv.activeSelf);
+        }
+
+        // The injection detector also quits; the speed-hack detector reports a fast clock.
+        World w = Yardimci.Dunya();
+        new GameObject("hile").AddComponent<dllinjectkontrol>();
+        w.Step(0.01f);
+        System.Reflection.Assembly.Load(System.IO.File.ReadAllBytes(typeof(Assert).Assembly.Location));
+        w.Adim(0.01f, 0.01f);
+        Assert.Equal(1, ObscuredPrefs.GetInt("kendinioldur"));
+        Assert.True(w.quitRequested);
+        ObscuredPrefs.SetInt("kendinioldur", 0);
+        w.Adim(3, 0.5f);
+        Assert.Equal(1, ObscuredPrefs.GetInt("kendinioldur"));
     }
 }

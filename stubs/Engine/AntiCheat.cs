@@ -34,9 +34,11 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static implicit operator Vector3(ObscuredVector3 v) { return v.deger; }
     }
 
+    [Serializable]
     public sealed class ObscuredString
     {
         readonly string deger;
+        ObscuredString() { deger = ""; }
         ObscuredString(string v) { deger = v; }
         public static implicit operator ObscuredString(string v) { return new ObscuredString(v); }
         public static implicit operator string(ObscuredString v) { return v?.deger; }

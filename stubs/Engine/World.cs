@@ -76,8 +76,9 @@ namespace UnityEngine
             finally { Current = onceki; }
         }
 
-        // As Unity's scene loading does, a script's public string, array and list fields that the
-        // scene left empty are read back as "" and empty collections, not null.
+        // As Unity's scene loading does, a script's public string, array, list and serializable
+        // class fields that the scene left empty are read back as "", empty collections and new
+        // instances, not null.
         static void Serilestir(GameObject g)
         {
             foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>())
@@ -87,6 +88,7 @@ namespace UnityEngine
                     if (f.FieldType == typeof(string)) f.SetValue(mb, "");
                     else if (f.FieldType.IsArray) f.SetValue(mb, Array.CreateInstance(f.FieldType.GetElementType(), 0));
                     else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(mb, Activator.CreateInstance(f.FieldType));
+                    else if (f.FieldType.IsSerializable && f.FieldType.IsClass && !typeof(Object).IsAssignableFrom(f.FieldType)) f.SetValue(mb, Activator.CreateInstance(f.FieldType, true));
                 }
             foreach (Transform k in g.transform.cocuklar) Serilestir(k.gameObject);
         }
