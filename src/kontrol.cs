@@ -90,8 +90,8 @@ public class kontrol : MonoBehaviour {
 
 
     /// <summary>
-    /// s == 0 turns toward the target and measures distance, 1 only turns, 2 only measures. The Y
-    /// of the look point is 0, so the turn stays flat unless the zombie stands far from height 0.
+    /// s == 0 turns toward the target and measures distance, 1 only turns, 2 only measures. The
+    /// look point is at the zombie's own height, so the turn stays flat.
     /// </summary>
     void bakgor(int s)
     {
@@ -99,7 +99,7 @@ public class kontrol : MonoBehaviour {
         if (s == 0)
         {
             LookAtPoint = new Vector2(hedef.transform.position.x, hedef.transform.position.z);
-            transform.LookAt(new Vector3(LookAtPoint.x, 0, LookAtPoint.y));
+            transform.LookAt(new Vector3(LookAtPoint.x, transform.position.y, LookAtPoint.y));
 
 
             dist = Vector3.Distance(hedef.transform.position, transform.position);
@@ -107,7 +107,7 @@ public class kontrol : MonoBehaviour {
         else if (s == 1)
         {
             LookAtPoint = new Vector2(hedef.transform.position.x, hedef.transform.position.z);
-            transform.LookAt(new Vector3(LookAtPoint.x, 0, LookAtPoint.y));
+            transform.LookAt(new Vector3(LookAtPoint.x, transform.position.y, LookAtPoint.y));
         }
         else if (s == 2)
         {
@@ -158,9 +158,7 @@ public class kontrol : MonoBehaviour {
     {
         if (s == 0)
         {
-            // Index 0 is never picked, so sesler needs at least two clips for this to play
-            // anything.
-            int i = Random.Range(1,  sesler.Length);
+            int i = Random.Range(0,  sesler.Length);
 
             GetComponent<AudioSource>().clip = sesler[i];
             GetComponent<AudioSource>().Play();
@@ -236,15 +234,13 @@ public class kontrol : MonoBehaviour {
 			{
 
 
-                // A dead target is let go and the idle groan loop is started again. cal already
-                // restarts itself, so each such release adds one more loop.
+                // A dead target is let go; the idle groan loop goes on by itself.
                 if (hedef.GetComponent<Craft>().can <= 0)
                 {
                     hedef = null;
                     anim.SetBool("saldir", false);
                     anim.SetBool("yuruyor", false);
 
-                    StartCoroutine(cal());
                     return;
                 }
 
@@ -538,7 +534,7 @@ public class kontrol : MonoBehaviour {
                 anim.SetBool("yuruyor", false);
 
                 Vector2 LookAtPoint = new Vector2(other.gameObject.transform.position.x, other.gameObject.transform.position.z);
-                transform.LookAt(new Vector3(LookAtPoint.x, 0, LookAtPoint.y));
+                transform.LookAt(new Vector3(LookAtPoint.x, transform.position.y, LookAtPoint.y));
                 transform.Rotate(0, 90, 0);
 
             }
