@@ -13,11 +13,6 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Method)]
     public class RPC : Attribute { }
 
-    public class MissingReferenceException : Exception
-    {
-        public MissingReferenceException(string m) : base(m) { }
-    }
-
     public class Object
     {
         [NonSerialized] internal bool destroyed;
@@ -37,11 +32,6 @@ namespace UnityEngine
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
         public static void Destroy(Object o) { if (o != null) World.Current.DestroyLater(o); }
-
-        public static Object Instantiate(Object original)
-        {
-            return Instantiate(original, ((GameObject)Kok(original)).transform.position, ((GameObject)Kok(original)).transform.rotation);
-        }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
@@ -192,7 +182,7 @@ namespace UnityEngine
         public void StopCoroutine(IEnumerator routine) { World.Current.KorutinDurdur(k => k.sahip == this && k.kok == routine); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform ustT;
         [NonSerialized] internal List<Transform> cocuklar = new List<Transform>();
@@ -231,8 +221,6 @@ namespace UnityEngine
         }
 
         public int childCount { get { return cocuklar.Count; } }
-        public Transform GetChild(int i) { return cocuklar[i]; }
-        public IEnumerator GetEnumerator() { return cocuklar.ToList().GetEnumerator(); }
 
         // Finds a child by name or by an a/b/c path, inactive children included.
         public Transform FindChild(string path)

@@ -90,6 +90,5 @@ namespace UnityEngine
         static readonly System.Random kaynak = new System.Random();
         // Integer range leaves out max, as in Unity.
         public static int Range(int min, int max) { return max <= min ? min : kaynak.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)kaynak.NextDouble() * (max - min); }
     }
 }

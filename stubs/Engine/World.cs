@@ -373,7 +373,6 @@ namespace UnityEngine
         public static float GetFloat(string key) { return T.TryGetValue(key, out object v) && v is float f ? f : 0f; }
         public static void SetString(string key, string value) { T[key] = value; }
         public static string GetString(string key) { return T.TryGetValue(key, out object v) && v is string s ? s : ""; }
-        public static bool HasKey(string key) { return T.ContainsKey(key); }
     }
 
     public static class QualitySettings
