@@ -62,15 +62,18 @@ static class Oyun
     }
 
     // Steps the world until the condition holds, waiting for the backend's answers.
-    public static void Bekle(this World w, System.Func<bool> kosul, float dt = 0.1f)
+    public static void Bekle(this World w, System.Func<bool> kosul) { Bekle(() => w.Step(0.1f), w, kosul); }
+
+    // Takes steps, looking at the given world, until the condition holds.
+    public static void Bekle(System.Action adim, World bakilan, System.Func<bool> kosul)
     {
         var saat = System.Diagnostics.Stopwatch.StartNew();
-        w.MakeCurrent();
+        bakilan.MakeCurrent();
         while (!kosul())
         {
             Assert.True(saat.Elapsed.TotalSeconds < 20, "timed out");
-            w.Step(dt);
-            w.MakeCurrent();
+            adim();
+            bakilan.MakeCurrent();
             System.Threading.Thread.Sleep(2);
         }
     }
@@ -119,18 +122,7 @@ sealed class Mac : System.IDisposable
         }
     }
 
-    public void Bekle(System.Func<bool> kosul, World bakilan = null)
-    {
-        var saat = System.Diagnostics.Stopwatch.StartNew();
-        (bakilan ?? oyuncu).MakeCurrent();
-        while (!kosul())
-        {
-            Assert.True(saat.Elapsed.TotalSeconds < 20, "timed out");
-            Adim(0.1f);
-            (bakilan ?? oyuncu).MakeCurrent();
-            System.Threading.Thread.Sleep(2);
-        }
-    }
+    public void Bekle(System.Func<bool> kosul, World bakilan = null) { Oyun.Bekle(() => Adim(0.1f), bakilan ?? oyuncu, kosul); }
 
     // Presses play and waits until the player is in the game: its character spawned and the
     // host's items and zombies placed.

@@ -30,7 +30,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool b) && b; }
     }

@@ -10,7 +10,6 @@ namespace UnityEngine
     public enum RPCMode { Server, Others, OthersBuffered, All, AllBuffered }
     public enum NetworkConnectionError { NoError = 0, CreateSocketOrThreadFailure = -2, ConnectionFailed = 15 }
     public enum MasterServerEvent { RegistrationFailedGameName, RegistrationFailedGameType, RegistrationFailedNoServer, RegistrationSucceeded, HostListReceived }
-    public enum NetworkStateSynchronization { Off, ReliableDeltaCompressed, Unreliable }
 
     public struct NetworkPlayer
     {
@@ -20,7 +19,6 @@ namespace UnityEngine
         public static bool operator !=(NetworkPlayer a, NetworkPlayer b) { return a.no != b.no; }
         public override bool Equals(object o) { return o is NetworkPlayer p && p.no == no; }
         public override int GetHashCode() { return no; }
-        public override string ToString() { return no.ToString(); }
     }
 
     public struct NetworkViewID
@@ -33,7 +31,6 @@ namespace UnityEngine
         public static bool operator !=(NetworkViewID a, NetworkViewID b) { return a.no != b.no; }
         public override bool Equals(object o) { return o is NetworkViewID v && v.no == no; }
         public override int GetHashCode() { return no; }
-        public override string ToString() { return "NetworkViewID " + no; }
     }
 
     public struct NetworkMessageInfo
@@ -46,7 +43,6 @@ namespace UnityEngine
         internal readonly List<object> degerler = new List<object>();
         int sira;
         public bool isWriting { get; internal set; }
-        public bool isReading { get { return !isWriting; } }
         public void Serialize(ref int value)
         {
             if (isWriting) degerler.Add(value);
@@ -64,7 +60,6 @@ namespace UnityEngine
     {
         static int sonNo = 1000;
         public Component observed;
-        public NetworkStateSynchronization stateSynchronization = NetworkStateSynchronization.ReliableDeltaCompressed;
         public NetworkViewID viewID;
 
         public bool isMine { get { return viewID.isMine; } }
@@ -132,7 +127,7 @@ namespace UnityEngine
             if (oturum == null || !gonderme || !(sunucu || istemci)) return;
             foreach (NetworkView v in w.Nesneler.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<NetworkView>()).ToList())
             {
-                if (v.observed == null || !v.isMine || v.stateSynchronization == NetworkStateSynchronization.Off) continue;
+                if (v.observed == null || !v.isMine) continue;
                 NetworkViewID id = v.viewID;
                 var info = new NetworkMessageInfo { sender = ben };
                 if (v.observed is Transform t)
@@ -173,7 +168,6 @@ namespace UnityEngine
 
         public static bool isServer { get { return A.sunucu; } }
         public static bool isClient { get { return A.istemci; } }
-        public static NetworkPlayer player { get { return A.ben; } }
 
         public static NetworkPlayer[] connections
         {
