@@ -1,6 +1,7 @@
 // Replacement for the Anti-Cheat Toolkit (CodeStage.AntiCheat), which no registry serves:
 // obscured types hold their value plainly, ObscuredPrefs keeps typed values in the current
-// world's PlayerPrefs under keys of its own, and the detectors watch for a loaded assembly or a
+// world's PlayerPrefs under keys of its own, each with a hash that reveals a value changed
+// outside ObscuredPrefs when it is read, and the detectors watch for a loaded assembly or a
 // game clock running ahead of the machine's. Nothing is encrypted.
 using System;
 using System.Diagnostics;
@@ -49,12 +50,28 @@ namespace CodeStage.AntiCheat.ObscuredTypes
     {
         const string On = "ObscuredPrefs:";
         public static Action onAlterationDetected;
-        public static void SetInt(string key, int value) { PlayerPrefs.SetInt(On + key, value); }
-        public static int GetInt(string key) { return PlayerPrefs.GetInt(On + key); }
-        public static void SetFloat(string key, float value) { PlayerPrefs.SetFloat(On + key, value); }
-        public static float GetFloat(string key) { return PlayerPrefs.GetFloat(On + key); }
-        public static void SetString(string key, string value) { PlayerPrefs.SetString(On + key, value); }
-        public static string GetString(string key) { return PlayerPrefs.GetString(On + key); }
+        public static void SetInt(string key, int value) { PlayerPrefs.SetInt(On + key, value); Imzala(key, value); }
+        public static int GetInt(string key) { Denetle(key); return PlayerPrefs.GetInt(On + key); }
+        public static void SetFloat(string key, float value) { PlayerPrefs.SetFloat(On + key, value); Imzala(key, value); }
+        public static float GetFloat(string key) { Denetle(key); return PlayerPrefs.GetFloat(On + key); }
+        public static void SetString(string key, string value) { PlayerPrefs.SetString(On + key, value); Imzala(key, value); }
+        public static string GetString(string key) { Denetle(key); return PlayerPrefs.GetString(On + key); }
+
+        // The hash of what ObscuredPrefs itself wrote is kept beside the value.
+        static string Ozet(string key, object value)
+        {
+            byte[] veri = System.Text.Encoding.UTF8.GetBytes(key + "=" + value?.GetType().Name + ":" + value);
+            return Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(veri));
+        }
+
+        static void Imzala(string key, object value) { PlayerPrefs.SetString(On + key + "#ozet", Ozet(key, value)); }
+
+        // A saved value whose hash is missing or differs was changed outside ObscuredPrefs.
+        static void Denetle(string key)
+        {
+            if (World.Current.Tercihler.TryGetValue(On + key, out object value) && PlayerPrefs.GetString(On + key + "#ozet") != Ozet(key, value))
+                onAlterationDetected?.Invoke();
+        }
     }
 }
 

@@ -83,7 +83,9 @@ namespace UnityEngine
             return a0.x <= b1.x && b0.x <= a1.x && a0.y <= b1.y && b0.y <= a1.y && a0.z <= b1.z && b0.z <= a1.z;
         }
 
-        static Transform Kok(Transform t) { while (t.parent != null) t = t.parent; return t; }
+        // The body a collider belongs to, as a rigidbody on a prefab's root: the nearest
+        // instantiated object above it, whatever its parent; for a scene object, its top object.
+        static Transform Govde(Transform t) { while (!t.gameObject.kopya && t.parent != null) t = t.parent; return t; }
 
         // After Update: a pair that starts overlapping sends OnTriggerEnter (or OnCollisionEnter for
         // two solid colliders) to both sides; one that stops, the Exit. A collider that is turned
@@ -94,7 +96,7 @@ namespace UnityEngine
             var simdi = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < hepsi.Count; i++)
                 for (int j = i + 1; j < hepsi.Count; j++)
-                    if (Kok(hepsi[i].transform) != Kok(hepsi[j].transform) && Ortusur(hepsi[i], hepsi[j]))
+                    if (Govde(hepsi[i].transform) != Govde(hepsi[j].transform) && Ortusur(hepsi[i], hepsi[j]))
                         simdi.Add((hepsi[i], hepsi[j]));
             foreach (var cift in simdi.Where(c => !w.temaslar.Contains(c)).ToList()) Gonder(cift, "Enter");
             foreach (var cift in w.temaslar.Where(c => !simdi.Contains(c)).ToList())
@@ -110,14 +112,14 @@ namespace UnityEngine
             Ilet(cift.b, cift.a, tetik, olay);
         }
 
-        // The message reaches the collider's own object and, like a rigidbody's, its root.
+        // The message reaches the collider's own object and its body.
         static void Ilet(Collider kendi, Collider diger, bool tetik, string olay)
         {
             object arg = tetik ? (object)diger : new Collision { collider = diger };
             string ad = (tetik ? "OnTrigger" : "OnCollision") + olay;
             var hedefler = new List<GameObject> { kendi.gameObject };
-            GameObject kok = Kok(kendi.transform).gameObject;
-            if (kok != kendi.gameObject) hedefler.Add(kok);
+            GameObject govde = Govde(kendi.transform).gameObject;
+            if (govde != kendi.gameObject) hedefler.Add(govde);
             foreach (GameObject g in hedefler)
                 foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
                     World.Cagir(mb, ad, arg);
