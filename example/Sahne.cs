@@ -122,10 +122,10 @@ public static class Sahne
 
         GameObject sunucu = Nesne("Server");
         Ekle<NetworkView>(sunucu);
-        Ekle<Serverislemci>(sunucu, s => s.anamenu = anamenu);
+        Ekle<Serverislemci>(sunucu);
 
         // The game's screen.
-        Nesne("Canvas");
+        GameObject canvas = Nesne("Canvas");
         Nesne("craftmenu");
         Yazi("tahtatext");
         Yazi("ottext");
@@ -139,7 +139,7 @@ public static class Sahne
         Nesne("itemler");
         Nesne("zombiler");
         Nesne("insanlar");
-        Envanter();
+        Envanter(canvas);
 
         // The world: points, resource nodes, trees and obstacles.
         Nesne("spawn1", new Vector3(0, 0, 0), null, "spawn");
@@ -172,7 +172,8 @@ public static class Sahne
         return World.Prefab(g);
     }
 
-    static void Envanter()
+    // The warning and the ammo label show during play, on the game's screen, not in the panel.
+    static void Envanter(GameObject canvas)
     {
         GameObject inv = Nesne("Inventory");
         Ekle<inventoryresimislemci>(inv, e =>
@@ -182,7 +183,7 @@ public static class Sahne
             e.canbar = Nesne("canbar", inv);
             e.aclikbar = Nesne("aclikbar", inv);
             e.susuzlukbar = Nesne("susuzlukbar", inv);
-            e.agirliktanalinamaditext = Nesne("agirliktanalinamaditext", inv, false);
+            e.agirliktanalinamaditext = Nesne("agirliktanalinamaditext", canvas, false);
             Ekle<kendinikapa>(e.agirliktanalinamaditext);
             e.doldurmenu = Nesne("doldurmenu", inv, false);
             e.dmtahta = Yazi("dmtahta", e.doldurmenu).gameObject;
@@ -195,7 +196,7 @@ public static class Sahne
             e.am107 = Resim("am107"); e.akatana = Resim("akatana"); e.ahammer = Resim("ahammer");
             e.arkakutus = Resim("arkakutu"); e.elbos = Resim("elbos");
             e.kullanmamenu = Nesne("kullanmamenu", inv, false);
-            e.mermitext = Nesne("mermitext", inv, false);
+            e.mermitext = Nesne("mermitext", canvas, false);
             e.mermitextz = Yazi("mermitextz", e.mermitext).gameObject;
             e.elimdekiresim = Ekle<Image>(Nesne("elimdekiresim", inv)).gameObject;
         });
@@ -302,7 +303,7 @@ public static class Sahne
         });
         Ekle<baglanti>(p, b => b.enabled = false);
         Ekle<rpcler>(p, r => r.kanfx = kanfx);
-        Ekle<karakterbilgileri>(p);
+        Ekle<karakterbilgileri>(p, k => k.anim = p.GetComponent<Animator>());
         Ekle<kameraac>(p, k => k.ds = cam);
         return World.Prefab(p);
     }

@@ -552,7 +552,7 @@ public bool yollabana=true;
 		if(ObscuredPrefs.GetInt("kendinioldur")==1) {
 			ObscuredPrefs.SetInt("kendinioldur",0);
 			
-			GetComponent<NetworkView>().RPC("damage",RPCMode.AllBuffered,100);
+			GetComponent<NetworkView>().RPC("damage",RPCMode.AllBuffered,(int)can);
 		}
 		
 		if(!Network.isServer && !Network.isClient && PlayerPrefs.GetInt("ops")==0) {

@@ -6,9 +6,16 @@ using CodeStage.AntiCheat.ObscuredTypes;
 public class Serverislemci : MonoBehaviour {
 
 	public bool zorunluyolla;
-	public GameObject anamenu;
 
 	string url = "http://gamebackend.example/zombiedb.php";
+
+	// A save left pending when the last game ended (the player object that would have sent it
+	// is gone) is sent from the menu, so that oyungiris.baglan stops waiting for it.
+	void Start () {
+		if (ObscuredPrefs.GetInt("yolladim") == 1) {
+			bilgiguncelle();
+		}
+	}
 
 	void Update () {
 		if (zorunluyolla) {
@@ -40,7 +47,7 @@ public class Serverislemci : MonoBehaviour {
 			PlayerPrefs.SetInt("cikmayibekliyorum", 0);
 			PlayerPrefs.SetInt("ops", 2);
 			Network.Disconnect();
-			anamenu.SetActive(true);
+			Application.LoadLevel("menu");
 		}
 	}
 

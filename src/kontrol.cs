@@ -219,6 +219,7 @@ public class kontrol : MonoBehaviour {
             if(dist > 16.27)
             {
          
+                hedef.GetComponent<Craft>().kovalayan = null;
                 hedef = null;
 
                 anim.SetBool("yuruyor", false);

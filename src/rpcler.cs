@@ -88,13 +88,13 @@ public class rpcler : MonoBehaviour {
 		GetComponent<karakterbilgileri>().anim = GetComponent<Animator>();
 	}
 
-	// 1 AKM, 2 M4A1, 3 AWM, 4 M107, 5 none.
+	// 1 AKM, 2 M4A1, 3 AWM, 4 M107, 5 none; every other gun and melee model is hidden.
 	[RPC]
 	void silahac(int s) {
 		silahkodu = s;
 		GameObject[] modeller = {fps.sakm, fps.sm4a1, fps.sawm, fps.sm107, fps.skatana, fps.shammer};
 		for (int i = 0; i < modeller.Length; i++) {
-			modeller[i].SetActive(i == s - 1);
+			modeller[i].SetActive(s <= 4 && i == s - 1);
 		}
 	}
 

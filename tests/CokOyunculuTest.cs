@@ -118,12 +118,17 @@ public class CokOyunculuTest
 
             // Leaving saves, marks the player offline, shows the banner and ends the game.
             m.oyuncu.MakeCurrent();
+            var reklam = GameObject.Find("Data").GetComponent<AndroidAdMobBannerInterstitial>();
             Program.Oyuncum().inv.GetComponent<inventoryresimislemci>().oyundancik();
             m.Bekle(() => k.online == 0 && !Network.isClient && Program.Oyuncum() == null);
-            Assert.Equal(1, GameObject.Find("Data").GetComponent<AndroidAdMobBannerInterstitial>().shown);
+            Assert.Equal(1, reklam.shown);
             Assert.Equal("tahta&0%ot&0%kaya&0%", k.crafttext);
-            Assert.True(GameObject.Find("Anamenu") != null);
+            // The menu scene is loaded again, so the next play gets into the game.
+            Assert.True(GameObject.Find("KullaniciGirisi") != null);
             Assert.True(GameObject.Find("Data").GetComponent<AudioListener>().enabled);
+            m.Giris(m.oyuncu, m.ad);
+            m.Katil();
+            m.Bekle(() => k.online == 1);
         }
         using (var m = new Mac())
         {
@@ -141,10 +146,19 @@ public class CokOyunculuTest
     {
         using (var m = new Mac())
         {
-            ZombieDb.Sunucu.Kullanicilar[m.ad].online = 1;
-            m.oyuncu.MakeCurrent();
+            // A second device logs in as the same user before the first one plays.
+            World ikinci = Oyun.Dunya(false);
+            m.oyuncular.Add(ikinci);
+            m.Giris(ikinci, m.ad);
+            ZombieDb.Kullanici k = ZombieDb.Sunucu.Kullanicilar[m.ad];
+            m.Katil();
+            m.Bekle(() => k.online == 1);
+            ikinci.MakeCurrent();
             GameObject.Find("Data").GetComponent<oyungiris>().baglan();
-            m.Bekle(() => m.oyuncu.frameCount > 5 && GameObject.Find("KullaniciGirisi") != null && !Network.isClient && Program.Oyuncum() == null);
+            m.Bekle(() => ikinci.frameCount > 5 && GameObject.Find("KullaniciGirisi") != null && !Network.isClient && Program.Oyuncum() == null, ikinci);
+            // The first device still plays: the user stays online.
+            m.Adim(2);
+            Assert.Equal(1, k.online);
         }
     }
 
@@ -155,12 +169,17 @@ public class CokOyunculuTest
         {
             ZombieDb.Kullanici k = ZombieDb.Sunucu.Kullanicilar[m.ad];
             m.Katil();
+            // A shot's save is still pending when the player is kicked.
+            ObscuredPrefs.SetInt("yolladim", 1);
             m.host.MakeCurrent();
             var dc = new GameObject("dcver").AddComponent<dcver>();
             dc.dcplayer = Object.FindObjectsOfType<Craft>().Single().networkView;
             dc.dcat = true;
             m.Bekle(() => !Network.isClient && GameObject.Find("KullaniciGirisi") != null && Program.Oyuncum() == null);
             m.Bekle(() => k.online == 0, m.host);
+            // Logging in again and pressing play gets back into the game.
+            m.Giris(m.oyuncu, m.ad);
+            m.Katil();
         }
     }
 }

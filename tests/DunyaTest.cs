@@ -104,6 +104,7 @@ public class DunyaTest
             p.transform.position = z.transform.position + new Vector3(0, 0, 17);
             h.w.Adim(0.2f);
             Assert.Null(z.hedef);
+            Assert.Null(p.kovalayan);
             Assert.True(z.mycol.enabled);
 
             // Scenery tagged by meshekle is walked around.
@@ -124,6 +125,22 @@ public class DunyaTest
             h.w.Adim(4);
             Assert.NotNull(z.hedef);
             Assert.Equal(5f, z.transform.position.y, 2);
+        }
+
+        // A joined player's copy, placed under "zombiler", walks around it too.
+        using (var m = new Mac())
+        {
+            Craft p = m.Katil();
+            kontrol z = GameObject.FindGameObjectsWithTag("zombis").Single().GetComponent<kontrol>();
+            Assert.Equal("zombiler", z.transform.parent.name);
+            m.Adim(16);
+            m.oyuncu.MakeCurrent();
+            z.transform.position = new Vector3(60, 0, 56);
+            p.transform.position = new Vector3(60, 0, 53);
+            m.Adim(0.2f);
+            m.oyuncu.MakeCurrent();
+            p.transform.position = new Vector3(60, 0, 44);
+            m.Bekle(() => z.cik);
         }
     }
 

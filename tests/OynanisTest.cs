@@ -81,9 +81,10 @@ public class OynanisTest
             m.Adim(0.1f);
             m.oyuncu.MakeCurrent();
             Env(ben).itemekle();
-            Assert.True(Env(ben).agirliktanalinamaditext.activeSelf);
-            m.Adim(0.3f);
+            Assert.True(Env(ben).agirliktanalinamaditext.activeInHierarchy);
+            m.Adim(1.1f);
             m.oyuncu.MakeCurrent();
+            Assert.False(Env(ben).agirliktanalinamaditext.activeSelf);
             Assert.Equal(20, ben.inventory.Count);
             Assert.True(esyalar[1] != null);
             Assert.False(esyalar[1].GetComponent<bilgiler>().kullanildim);
@@ -98,6 +99,7 @@ public class OynanisTest
             Craft ben = m.Katil();
             Kullan(m, ben, 1);
             Assert.Equal("12", Label(ben));
+            Assert.True(Env(ben).mermitext.activeInHierarchy);
             Assert.True(GameObject.Find("ates").GetComponent<Button>().interactable);
             Assert.True(ben.GetComponent<FPSPlayerControl>().sm4a1.activeSelf);
             Assert.True(Kopya(m.host, m.ad).GetComponent<FPSPlayerControl>().sm4a1.activeSelf);
@@ -137,6 +139,8 @@ public class OynanisTest
                 w.MakeCurrent();
                 GameObject atilan = GameObject.FindGameObjectsWithTag("item").Single(g => g.name == "M4A1" && g.GetComponent<bilgiler>().kacmermi == 25);
                 Assert.Equal(Kopya(w, m.ad).spawnnoktasi.transform.position, atilan.transform.position);
+                FPSPlayerControl f = Kopya(w, m.ad).GetComponent<FPSPlayerControl>();
+                Assert.DoesNotContain(new[] { f.sakm, f.sm4a1, f.sawm, f.sm107, f.skatana, f.shammer }, g => g.activeSelf);
             }
 
             m.oyuncu.MakeCurrent();
@@ -334,6 +338,10 @@ public class OynanisTest
         using (var m = new Mac())
         {
             Craft ben = m.Katil();
+            // A player who joins later sees the walk too.
+            m.Ekle();
+            m.Katil(m.oyuncular[1]);
+            m.oyuncu.MakeCurrent();
             kontrolet uzak = Object.FindObjectsOfType<kontrolet>().Single(k => k.transform.position.x > 1000);
             Assert.False(uzak.altobjeler[0].activeSelf);
             ben.transform.position = new Vector3(2500, 0, 0);
@@ -341,6 +349,8 @@ public class OynanisTest
             m.Adim(0.2f);
             m.oyuncu.MakeCurrent();
             Assert.True(ben.GetComponent<Animator>().GetBool("Move"));
+            Assert.True(Kopya(m.oyuncular[1], m.ad).GetComponent<Animator>().GetBool("Move"));
+            m.oyuncu.MakeCurrent();
             Assert.Contains(ben.GetComponent<AudioSource>().clip, ben.GetComponent<AudioSource>().played);
             m.Adim(2);
             m.oyuncu.MakeCurrent();
@@ -408,8 +418,16 @@ public class OynanisTest
             var reklam = GameObject.Find("Data").GetComponent<AndroidAdMobBannerInterstitial>();
             Assert.Equal(0, reklam.shown);
             Assert.Contains(ben.GetComponent<AudioSource>().played, ben.seslendirmeler.Contains);
+            // The zombie chases, the player runs more than 16.27 away and is no longer chased.
+            kontrol z = GameObject.FindGameObjectsWithTag("zombis").Single().GetComponent<kontrol>();
             ben.kovalayan = null;
-            m.Adim(60, 1);
+            ben.transform.position = z.transform.position + new Vector3(0, 0, 4);
+            m.Adim(0.2f);
+            m.oyuncu.MakeCurrent();
+            Assert.Equal(z.gameObject, ben.kovalayan);
+            ben.transform.position = z.transform.position + new Vector3(0, 0, 30);
+            // The next try, 60 s on, shows the banner.
+            m.Adim(62, 1);
             m.oyuncu.MakeCurrent();
             Assert.Equal(1, reklam.shown);
             Assert.True(ben.spawnkoruma.activeSelf);
@@ -421,11 +439,13 @@ public class OynanisTest
     [Fact]
     public void HileAlgilanincaOyuncuOlur()
     {
-        using (var m = new Mac())
+        using (var m = new Mac(3))
         {
             Craft ben = m.Katil();
-            ObscuredPrefs.onAlterationDetected();
-            m.Adim(0.2f);
+            Assert.Equal(120, (int)ben.can);
+            // The saved prefs are edited outside the game.
+            PlayerPrefs.SetInt("ObscuredPrefs:benimsurem", 0);
+            m.Adim(1.2f);
             m.oyuncu.MakeCurrent();
             Assert.True(ben.can <= 0);
             Assert.False(ben.inv.activeSelf);

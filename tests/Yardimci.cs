@@ -103,14 +103,20 @@ sealed class Mac : System.IDisposable
         ZombieDb.Sunucu.Kullanicilar[ad] = new ZombieDb.Kullanici { sifre = "s", itemtext = itemtext, crafttext = crafttext };
         World w = Oyun.Dunya(false);
         oyuncular.Add(w);
+        Giris(w, ad);
+        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("secilenkarakter", karakter);
+        return ad;
+    }
+
+    // Logs the world's player in as the given user, at the menu.
+    public void Giris(World w, string ad)
+    {
         Adim(0.2f);
         w.MakeCurrent();
         Oyun.Kayit.id.text = ad;
         Oyun.Kayit.pass.text = "s";
         Oyun.Kayit.Girisyapb();
         Bekle(() => Oyun.Kayit.anamenu.activeSelf, w);
-        CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("secilenkarakter", karakter);
-        return ad;
     }
 
     public void Adim(float saniye, float dt = 0.1f)
