@@ -37,7 +37,7 @@ namespace UnityEngine
         {
             GameObject kaynak = (GameObject)Kok(original);
             GameObject kopya = Klon.Kopyala(kaynak, World.Current);
-            kopya.kopya = true;
+            kopya.kopyaKoku = true;
             kopya.transform.position = position;
             kopya.transform.rotation = rotation;
             World.Current.Uyandir();
@@ -60,7 +60,7 @@ namespace UnityEngine
         [NonSerialized] internal World world;
         [NonSerialized] internal List<Component> components = new List<Component>();
         [NonSerialized] internal bool kendiAktif = true;
-        [NonSerialized] internal bool kopya;
+        [NonSerialized] internal bool kopyaKoku;
         public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }

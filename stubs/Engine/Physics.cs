@@ -85,7 +85,7 @@ namespace UnityEngine
 
         // The body a collider belongs to, as a rigidbody on a prefab's root: the nearest
         // instantiated object above it, whatever its parent; for a scene object, its top object.
-        static Transform Govde(Transform t) { while (!t.gameObject.kopya && t.parent != null) t = t.parent; return t; }
+        static Transform Govde(Transform t) { while (!t.gameObject.kopyaKoku && t.parent != null) t = t.parent; return t; }
 
         // After Update: a pair that starts overlapping sends OnTriggerEnter (or OnCollisionEnter for
         // two solid colliders) to both sides; one that stops, the Exit. A collider that is turned
