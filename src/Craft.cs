@@ -137,10 +137,8 @@ public bool yollabana=true;
 			for (int s = 0; s < players.Length; s++) {
 				
 				float distance= Vector3.Distance(this.gameObject.transform.position,players[s].gameObject.transform.position);
-				if(distance>=100){
-					gelebilirmi=true;
-				}
-				else {
+				// Any other player within 100 stops the ad; the player's own character is skipped.
+				if(distance<100 && players[s]!=this.gameObject){
 					gelebilirmi=false;
 					
 					
@@ -387,7 +385,9 @@ public bool yollabana=true;
 			yield return wzdfd;
 			
 			if(wzdfd.text!=null) {
-				ObscuredPrefs.SetInt("online",int.Parse(wzdfd.text));
+				// An answer that is not a number counts as not free.
+				int online;
+				ObscuredPrefs.SetInt("online",int.TryParse(wzdfd.text, out online) ? online : 1);
 			}
 			if(ObscuredPrefs.GetInt("online")>=0) {
 				break;
@@ -843,6 +843,10 @@ public bool yollabana=true;
 		else {
 			
 			inventory.RemoveAt(s);
+			// A slot removed above the one in hand moves the hand's slot up with its item.
+			if(s+1<inv.GetComponent<inventoryresimislemci>().eldeki) {
+				inv.GetComponent<inventoryresimislemci>().eldeki-=1;
+			}
 			
 			
 			

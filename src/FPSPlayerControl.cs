@@ -427,7 +427,8 @@ public class FPSPlayerControl : MonoBehaviour
 					StartCoroutine(AtesEt());
 				}
 				// The AKM family waits only the delay, 0.25 s. Other guns add 0.25 s, so M4A1
-				// cycles every 1.0 s and AWM every 2.25 s.
+				// cycles every 1.0 s and AWM every 2.25 s. A held item that is neither a gun nor a
+				// melee weapon fires nothing but cycles the same way, so atesdur still ends the loop.
 				if (elimdeki == "AKM" || elimdeki == "AAKM")
 				{
 					yield return new WaitForSeconds(silahgecikmesi);
@@ -436,7 +437,7 @@ public class FPSPlayerControl : MonoBehaviour
 					atesizin = true;
 					StartCoroutine(AtesEt());
 				}
-				else if (silahmi)
+				else if (!meleemi)
 				{
 					yield return new WaitForSeconds(0.2f);
 					GetComponent<NetworkView>().RPC("animolumsuz", RPCMode.All, "Shoot");

@@ -91,7 +91,7 @@ public class KullaniciKayit : MonoBehaviour
         gkayitbuton.GetComponent<Button>().interactable = false;
         kgirisbuton.GetComponent<Button>().interactable = false;
         kkayitbuton.GetComponent<Button>().interactable = false;
-        if (sifre.text == sifre2.text)
+        if (sifre.text == sifre2.text && Kullaniciadi.text != refz.text)
         {
 		
 		k2.SetActive (false);
@@ -165,7 +165,20 @@ public class KullaniciKayit : MonoBehaviour
         yield return www;
         if (www.error != null)
         {
-
+            // No connection: the buttons come back and the register or login failure shows.
+            ggirisbuton.GetComponent<Button>().interactable = true;
+            gkayitbuton.GetComponent<Button>().interactable = true;
+            kgirisbuton.GetComponent<Button>().interactable = true;
+            kkayitbuton.GetComponent<Button>().interactable = true;
+            if (s == 1)
+            {
+                k1.SetActive(true);
+            }
+            if (s == 2)
+            {
+                g1.SetActive(true);
+                g2.SetActive(true);
+            }
         }
         else
         {
@@ -262,7 +275,9 @@ public class KullaniciKayit : MonoBehaviour
                         yield return wzdfd;
                         if (wzdfd.text != null)
                         {
-                            ObscuredPrefs.SetInt("online", int.Parse(wzdfd.text));
+                            // An answer that is not a number counts as not free.
+                            int online;
+                            ObscuredPrefs.SetInt("online", int.TryParse(wzdfd.text, out online) ? online : 1);
                         }
                         if (ObscuredPrefs.GetInt("online") >= 0)
                         {
@@ -308,7 +323,8 @@ public class KullaniciKayit : MonoBehaviour
                     WWW wzdfd = new WWW(url, fordd);
                     yield return wzdfd;
                     Debug.Log(wzdfd.text);
-                    ObscuredPrefs.SetInt("online", int.Parse(wzdfd.text));
+                    int online;
+                    ObscuredPrefs.SetInt("online", int.TryParse(wzdfd.text, out online) ? online : 1);
                     if (ObscuredPrefs.GetInt("online") >= 0)
                     {
                         break;
@@ -352,7 +368,8 @@ public class KullaniciKayit : MonoBehaviour
                 WWW wzdfd = new WWW(url, fordd);
                 yield return wzdfd;
                 Debug.Log(wzdfd.text);
-                ObscuredPrefs.SetInt("online", int.Parse(wzdfd.text));
+                int online;
+                ObscuredPrefs.SetInt("online", int.TryParse(wzdfd.text, out online) ? online : 1);
                 if (ObscuredPrefs.GetInt("online") >= 0)
                 {
                     break;

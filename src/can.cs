@@ -23,7 +23,7 @@ public class can : MonoBehaviour {
 	}
 	[RPC]
 	public void canazalt(){
-		if (alt1.gameObject == null) {
+		if (alt1 == null) {
 			ismim = this.gameObject.name;
 			switch((string)ismim){
 			case "kaya":

@@ -369,12 +369,12 @@ public class inventoryresimislemci : MonoBehaviour {
 		silahmival = silahmiacaba(intem);
 		meleemival = meleemiacaba(intem);
 		
-		// These two lines pick the rifle variant. The Assult bool is set again just below from
-		// silahmival.
-		if(elimdeki == "AKM" || elimdeki == "AAKM"){
+		// These two lines pick the rifle variant from the item being used. The Assult bool is set
+		// again just below from silahmival.
+		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AKM" || CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AAKM"){
 			craftobje.GetComponent<Animator>().SetBool("Assult", true);
 			craftobje.GetComponent<Animator>().SetBool("Assult2", false);
-		}else if(elimdeki == "M4A1" || elimdeki == "AM4A1"){
+		}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "M4A1" || CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AM4A1"){
 			craftobje.GetComponent<Animator>().SetBool("Assult", false);
 			craftobje.GetComponent<Animator>().SetBool("Assult2", true);
 		}
@@ -524,8 +524,9 @@ public class inventoryresimislemci : MonoBehaviour {
 		craftobje.GetComponent<NetworkView>().RPC("at",RPCMode.All,""+CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan"));
 		// i goes back to 1-based so it can be compared with eldeki.
 		i++;
+		bool eldekiydi = i == eldeki;
 		craftobje.GetComponent<Craft>().itemsil(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan"));
-		if(i == eldeki){
+		if(eldekiydi){
 			// Zoom is toggled off before the hand is cleared, so a held scope does not stay open
 			// with no weapon.
 			if(craftobje.GetComponent<FPSPlayerControl>().zoomdurumu){

@@ -159,6 +159,17 @@ public class CokOyunculuTest
             // The first device still plays: the user stays online.
             m.Adim(2);
             Assert.Equal(1, k.online);
+
+            // An online check answered with an error page sends the player back too.
+            string ad2 = Oyun.YeniAd();
+            ZombieDb.Sunucu.Kullanicilar[ad2] = new ZombieDb.Kullanici { sifre = "s" };
+            m.Giris(ikinci, ad2);
+            Oyun.ArizaliArka();
+            ikinci.MakeCurrent();
+            GameObject.Find("Data").GetComponent<oyungiris>().baglan();
+            m.Bekle(() => Network.isClient, ikinci);
+            m.Bekle(() => GameObject.Find("KullaniciGirisi") != null && !Network.isClient && Program.Oyuncum() == null, ikinci);
+            Oyun.VarsayilanArka();
         }
     }
 

@@ -120,6 +120,21 @@ public class HesapTest
         Assert.True(Dugmeler(k));
         w.Adim(1);
         Assert.False(k.anamenu.activeSelf);
+
+        // The online check answered with an error page, then no connection at all.
+        w.LoadScene("menu");
+        w.Adim(0.1f);
+        k = Oyun.Kayit;
+        Oyun.ArizaliArka();
+        GirisYap(k, ad, "s");
+        w.Bekle(() => Dugmeler(k));
+        Assert.True(k.onlinehata.activeSelf);
+        Oyun.Proxy(1);
+        GirisYap(k, ad, "s");
+        w.Bekle(() => Dugmeler(k));
+        Assert.True(k.g1.activeSelf && k.g2.activeSelf);
+        Assert.False(k.anamenu.activeSelf);
+        Oyun.VarsayilanArka();
     }
 
     [Fact]

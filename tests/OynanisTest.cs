@@ -122,6 +122,22 @@ public class OynanisTest
     }
 
     [Fact]
+    public void YenilenVeAtilanEsyaEldekiSilahinYuvasiniKaydirir()
+    {
+        using (var m = new Mac(0, "SODA&1%ELMA&1%M4A1&12%"))
+        {
+            Craft ben = m.Katil();
+            Kullan(m, ben, 3);
+            Kullan(m, ben, 2);
+            Env(ben).kullanmenugel(1);
+            Env(ben).at();
+            Assert.Equal("M4A1", (string)Env(ben).elimdeki);
+            Ates(m, ben, new Vector3(0, 100, 0));
+            Assert.Equal(new[] { "M4A1&11" }, ben.inventory);
+        }
+    }
+
+    [Fact]
     public void AtilanEsyaHerDunyadaDogarAVersiyonuEnvanterdeKalir()
     {
         using (var m = new Mac(0, "M4A1&25%AM4A1&30%"))
@@ -225,7 +241,13 @@ public class OynanisTest
                 w.MakeCurrent();
                 Assert.True(GameObject.Find("kaya").transform.FindChild("Rock1").gameObject.activeSelf);
                 Assert.Equal(100, (int)GameObject.Find("kaya").GetComponent<can>().canz);
+                // A node whose child is not wired finds it by name.
+                GameObject.Find("kaya").GetComponent<can>().alt1 = null;
             }
+            m.oyuncu.MakeCurrent();
+            Ates(m, ben, kaya.transform.position + new Vector3(0, 1.5f, 0));
+            Ates(m, ben, kaya.transform.position + new Vector3(0, 1.5f, 0));
+            Assert.False(kaya.transform.FindChild("Rock1").gameObject.activeSelf);
         }
     }
 
@@ -326,6 +348,7 @@ public class OynanisTest
             f.zoomac();
             Assert.False(f.scope.activeSelf);
             Kullan(m, ben, 2);
+            Assert.True(ben.GetComponent<Animator>().GetBool("Assult2"));
             f.zoomac();
             Assert.False(f.scope.activeSelf);
             Assert.Equal(60f, ben.kamera.GetComponent<Camera>().fieldOfView);
@@ -433,6 +456,34 @@ public class OynanisTest
             Assert.True(ben.spawnkoruma.activeSelf);
             ben.GetComponent<FPSPlayerControl>().MoveStart();
             Assert.False(ben.spawnkoruma.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void DortOyuncudaReklamKovalananaVeYakinindaOyuncuOlanaGelmez()
+    {
+        using (var m = new Mac())
+        {
+            m.Ekle();
+            m.Ekle();
+            m.Ekle();
+            Craft[] benler = m.oyuncular.Select(w => m.Katil(w)).ToArray();
+            float[] x = { 200, 400, 430, 800 };
+            for (int i = 0; i < 4; i++)
+            {
+                m.oyuncular[i].MakeCurrent();
+                benler[i].transform.position = new Vector3(x[i], 0, 0);
+            }
+            m.oyuncular[0].MakeCurrent();
+            benler[0].kovalayan = GameObject.FindGameObjectsWithTag("zombis").Single();
+            m.Adim(605, 1);
+            int[] reklamlar = m.oyuncular.Select(w =>
+            {
+                w.MakeCurrent();
+                return GameObject.Find("Data").GetComponent<AndroidAdMobBannerInterstitial>().shown;
+            }).ToArray();
+            // Only the last player, not chased and with every other player 100 or more away.
+            Assert.Equal(new[] { 0, 0, 0, 1 }, reklamlar);
         }
     }
 

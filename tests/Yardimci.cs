@@ -1,3 +1,7 @@
+using System.Linq;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.Logging;
 using UnityEngine;
 using Xunit;
 
@@ -51,6 +55,25 @@ static class Oyun
 
     public static void Proxy(int p) { System.Net.Http.HttpClient.DefaultProxy = new System.Net.WebProxy("http://127.0.0.1:" + p); }
     public static void VarsayilanArka() { Proxy(port); }
+
+    // A failing backend: it logs any user in, but answers every other command with an error page.
+    static readonly System.Lazy<int> arizali = new System.Lazy<int>(() =>
+    {
+        WebApplicationBuilder b = WebApplication.CreateBuilder(new[] { "--urls", "http://127.0.0.1:0" });
+        b.Logging.ClearProviders();
+        WebApplication app = b.Build();
+        app.Run(async c =>
+        {
+            IFormCollection f = c.Request.HasFormContentType ? await c.Request.ReadFormAsync() : null;
+            if (f == null) return;
+            if (f["komut"] == "girisyap") { await c.Response.WriteAsync(f["kullaniciadi"] + f["sifre"]); return; }
+            c.Response.StatusCode = 500;
+            await c.Response.WriteAsync("<html>Internal Server Error</html>");
+        });
+        app.StartAsync().Wait();
+        return new System.Uri(app.Urls.First()).Port;
+    });
+    public static void ArizaliArka() { Proxy(arizali.Value); }
 
     // A world with scene "menu" built as the example builds it.
     public static World Dunya(bool server = false)
