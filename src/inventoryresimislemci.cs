@@ -194,12 +194,12 @@ public class inventoryresimislemci : MonoBehaviour {
 	void Start(){
 		// On a detected ObscuredPrefs tamper, this raises the "kendinioldur" flag, which other
 		// scripts can read.
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.onAlterationDetected = OnCheatingDetected;
+		ObscuredPrefs.onAlterationDetected = OnCheatingDetected;
 	}
 	
 	void OnCheatingDetected()
 	{
-		CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("kendinioldur",1);
+		ObscuredPrefs.SetInt("kendinioldur",1);
 	}
 	
 	/// <summary>
@@ -348,7 +348,7 @@ public class inventoryresimislemci : MonoBehaviour {
 			// The index is turned back into a 1-based number before storing, since kullan() and
 			// at() subtract 1 again.
 			i++;
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("sonkullanilan",i);
+			ObscuredPrefs.SetInt("sonkullanilan",i);
 		}
 	}
 	
@@ -362,19 +362,19 @@ public class inventoryresimislemci : MonoBehaviour {
 	/// </summary>
 	public void kullan(){	
 		kullanmamenu.active = false;
-		int intem = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan");
-		int i = intem - 1;
+		int slotnumber = ObscuredPrefs.GetInt("sonkullanilan");
+		int i = slotnumber - 1;
 		craftobje.GetComponent<Craft> ().itemcagir (i);
 		
-		silahmival = silahmiacaba(intem);
-		meleemival = meleemiacaba(intem);
+		silahmival = silahmiacaba(slotnumber);
+		meleemival = meleemiacaba(slotnumber);
 		
 		// These two lines pick the rifle variant from the item being used. The Assult bool is set
 		// again just below from silahmival.
-		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AKM" || CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AAKM"){
+		if(ObscuredPrefs.GetString("cagirilan") == "AKM" || ObscuredPrefs.GetString("cagirilan") == "AAKM"){
 			craftobje.GetComponent<Animator>().SetBool("Assult", true);
 			craftobje.GetComponent<Animator>().SetBool("Assult2", false);
-		}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "M4A1" || CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AM4A1"){
+		}else if(ObscuredPrefs.GetString("cagirilan") == "M4A1" || ObscuredPrefs.GetString("cagirilan") == "AM4A1"){
 			craftobje.GetComponent<Animator>().SetBool("Assult", false);
 			craftobje.GetComponent<Animator>().SetBool("Assult2", true);
 		}
@@ -382,54 +382,54 @@ public class inventoryresimislemci : MonoBehaviour {
 		craftobje.GetComponent<Animator>().SetBool("Assult",silahmival);
 		craftobje.GetComponent<Animator>().SetBool("Melee",meleemival);
 		if(silahmival == true){
-			eldeki = intem;
-			if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "M4A1"){
+			eldeki = slotnumber;
+			if(ObscuredPrefs.GetString("cagirilan") == "M4A1"){
 				elimdeki = "M4A1";
 				zoomacma.active = false;
 				mermitext.active = true;
-				mermitextz.GetComponent<Text>().text =CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger");
+				mermitextz.GetComponent<Text>().text =ObscuredPrefs.GetString("cagirilandeger");
 				elimdekiresim.GetComponent<Image>().sprite = m4a1;
-			}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AWM"){
+			}else if(ObscuredPrefs.GetString("cagirilan") == "AWM"){
 				zoomacma.active = true;
 				elimdeki = "AWM";
 				mermitext.active = true;
-				mermitextz.GetComponent<Text>().text =CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger");
+				mermitextz.GetComponent<Text>().text =ObscuredPrefs.GetString("cagirilandeger");
 				elimdekiresim.GetComponent<Image>().sprite = awm;
-			}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AKM"){
+			}else if(ObscuredPrefs.GetString("cagirilan") == "AKM"){
 				elimdeki = "AKM";
 				zoomacma.active = false;
 				mermitext.active = true;
-				mermitextz.GetComponent<Text>().text =CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger");
+				mermitextz.GetComponent<Text>().text =ObscuredPrefs.GetString("cagirilandeger");
 				elimdekiresim.GetComponent<Image>().sprite = akm;
-			}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "M107"){
+			}else if(ObscuredPrefs.GetString("cagirilan") == "M107"){
 				elimdeki = "M107";
 				zoomacma.active = true;
 				mermitext.active = true;
-				mermitextz.GetComponent<Text>().text =CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger");
+				mermitextz.GetComponent<Text>().text =ObscuredPrefs.GetString("cagirilandeger");
 				elimdekiresim.GetComponent<Image>().sprite = m107;
-			}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AM4A1"){
+			}else if(ObscuredPrefs.GetString("cagirilan") == "AM4A1"){
 				elimdeki = "AM4A1";
 				zoomacma.active = false;
 				mermitext.active = true;
-				mermitextz.GetComponent<Text>().text =CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger");
+				mermitextz.GetComponent<Text>().text =ObscuredPrefs.GetString("cagirilandeger");
 				elimdekiresim.GetComponent<Image>().sprite = am4a1;
-			}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AAWM"){
+			}else if(ObscuredPrefs.GetString("cagirilan") == "AAWM"){
 				zoomacma.active = true;
 				elimdeki = "AAWM";
 				mermitext.active = true;
-				mermitextz.GetComponent<Text>().text =CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger");
+				mermitextz.GetComponent<Text>().text =ObscuredPrefs.GetString("cagirilandeger");
 				elimdekiresim.GetComponent<Image>().sprite = aawm;
-			}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AAKM"){
+			}else if(ObscuredPrefs.GetString("cagirilan") == "AAKM"){
 				elimdeki = "AAKM";
 				zoomacma.active = false;
 				mermitext.active = true;
-				mermitextz.GetComponent<Text>().text =CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger");
+				mermitextz.GetComponent<Text>().text =ObscuredPrefs.GetString("cagirilandeger");
 				elimdekiresim.GetComponent<Image>().sprite = aakm;
-			}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AM107"){
+			}else if(ObscuredPrefs.GetString("cagirilan") == "AM107"){
 				elimdeki = "AM107";
 				zoomacma.active = true;
 				mermitext.active = true;
-				mermitextz.GetComponent<Text>().text =CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger");
+				mermitextz.GetComponent<Text>().text =ObscuredPrefs.GetString("cagirilandeger");
 				elimdekiresim.GetComponent<Image>().sprite = am107;
 			}
 			
@@ -441,73 +441,73 @@ public class inventoryresimislemci : MonoBehaviour {
 			craftobje.GetComponent<FPSPlayerControl>().degisti = true;
 			// The "elimdekidegisti" flag and degisti tell other scripts that the held item
 			// changed.
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("elimdekidegisti",1);
+			ObscuredPrefs.SetInt("elimdekidegisti",1);
 		}
 		
 		// Food and drink send a fixed 20 to every client through RPC, then remove the slot by its
 		// 1-based number and redraw.
-		if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "ELMA"){
+		if(ObscuredPrefs.GetString("cagirilan") == "ELMA"){
 				craftobje.GetComponent<NetworkView>().RPC("ye",RPCMode.All,20);
-				craftobje.GetComponent<Craft>().itemsil(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan"));
+				craftobje.GetComponent<Craft>().itemsil(ObscuredPrefs.GetInt("sonkullanilan"));
 				Resimleriguncellesene();
-		}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "SODA"){
+		}else if(ObscuredPrefs.GetString("cagirilan") == "SODA"){
 				craftobje.GetComponent<NetworkView>().RPC("ic",RPCMode.All,20);
-				craftobje.GetComponent<Craft>().itemsil(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan"));
+				craftobje.GetComponent<Craft>().itemsil(ObscuredPrefs.GetInt("sonkullanilan"));
 				Resimleriguncellesene();
-		}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "KATANA"){
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("elimdekidegisti",1);
-			eldeki = intem;
+		}else if(ObscuredPrefs.GetString("cagirilan") == "KATANA"){
+			ObscuredPrefs.SetInt("elimdekidegisti",1);
+			eldeki = slotnumber;
 			elimdeki = "KATANA";
 			zoomacma.active = false;
 			mermitext.active = false;
 			elimdekiresim.GetComponent<Image>().sprite = skatana;
 			
 			craftobje.GetComponent<FPSPlayerControl>().degisti = true;
-		}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AKATANA"){
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("elimdekidegisti",1);
-			eldeki = intem;
+		}else if(ObscuredPrefs.GetString("cagirilan") == "AKATANA"){
+			ObscuredPrefs.SetInt("elimdekidegisti",1);
+			eldeki = slotnumber;
 			elimdeki = "AKATANA";
 			zoomacma.active = false;
 			mermitext.active = false;
 			elimdekiresim.GetComponent<Image>().sprite = akatana;
 			craftobje.GetComponent<FPSPlayerControl>().degisti = true;
-		}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "HAMMER"){
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("elimdekidegisti",1);
-			eldeki = intem;
+		}else if(ObscuredPrefs.GetString("cagirilan") == "HAMMER"){
+			ObscuredPrefs.SetInt("elimdekidegisti",1);
+			eldeki = slotnumber;
 			elimdeki = "HAMMER";
 			zoomacma.active = false;
 			mermitext.active = false;
 			elimdekiresim.GetComponent<Image>().sprite = shammer;
 			craftobje.GetComponent<FPSPlayerControl>().degisti = true;
-		}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "AHAMMER"){
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("elimdekidegisti",1);
-			eldeki = intem;
+		}else if(ObscuredPrefs.GetString("cagirilan") == "AHAMMER"){
+			ObscuredPrefs.SetInt("elimdekidegisti",1);
+			eldeki = slotnumber;
 			elimdeki = "AHAMMER";
 			zoomacma.active = false;
 			mermitext.active = false;
 			elimdekiresim.GetComponent<Image>().sprite = ahammer;
 			craftobje.GetComponent<FPSPlayerControl>().degisti = true;
-		}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan") == "MEDKIT")
+		}else if(ObscuredPrefs.GetString("cagirilan") == "MEDKIT")
 		{
 			// The heal amount depends on the selected character: 0 gives 100, 1 and 2 give 110,
 			// and 3 and 4 give 120. Any other value sends no RPC but still uses up the medkit.
-			if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("secilenkarakter") == 0){
+			if(ObscuredPrefs.GetInt("secilenkarakter") == 0){
 				craftobje.GetComponent<NetworkView>().RPC("canver",RPCMode.All,100);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("can",100);
-			}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("secilenkarakter") == 1){
+				ObscuredPrefs.SetInt("can",100);
+			}else if(ObscuredPrefs.GetInt("secilenkarakter") == 1){
 				craftobje.GetComponent<NetworkView>().RPC("canver",RPCMode.All,110);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("can",110);
-			}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("secilenkarakter") == 2){
+				ObscuredPrefs.SetInt("can",110);
+			}else if(ObscuredPrefs.GetInt("secilenkarakter") == 2){
 				craftobje.GetComponent<NetworkView>().RPC("canver",RPCMode.All,110);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("can",110);
-			}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("secilenkarakter") == 3){
+				ObscuredPrefs.SetInt("can",110);
+			}else if(ObscuredPrefs.GetInt("secilenkarakter") == 3){
 				craftobje.GetComponent<NetworkView>().RPC("canver",RPCMode.All,120);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("can",120);
-			}else if(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("secilenkarakter") == 4){
+				ObscuredPrefs.SetInt("can",120);
+			}else if(ObscuredPrefs.GetInt("secilenkarakter") == 4){
 				craftobje.GetComponent<NetworkView>().RPC("canver",RPCMode.All,120);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("can",120);
+				ObscuredPrefs.SetInt("can",120);
 			}
-			craftobje.GetComponent<Craft>().itemsil (CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan"));
+			craftobje.GetComponent<Craft>().itemsil (ObscuredPrefs.GetInt("sonkullanilan"));
 			Resimleriguncellesene();
 		}
 	}
@@ -518,14 +518,14 @@ public class inventoryresimislemci : MonoBehaviour {
 	/// </summary>
 	public void at(){
 		kullanmamenu.active = false;
-		int i = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan");
+		int i = ObscuredPrefs.GetInt("sonkullanilan");
 		i--;
 		craftobje.GetComponent<Craft>().itemcagir(i);
-		craftobje.GetComponent<NetworkView>().RPC("at",RPCMode.All,""+CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilan"));
+		craftobje.GetComponent<NetworkView>().RPC("at",RPCMode.All,""+ObscuredPrefs.GetString("cagirilan"));
 		// i goes back to 1-based so it can be compared with eldeki.
 		i++;
 		bool eldekiydi = i == eldeki;
-		craftobje.GetComponent<Craft>().itemsil(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan"));
+		craftobje.GetComponent<Craft>().itemsil(ObscuredPrefs.GetInt("sonkullanilan"));
 		if(eldekiydi){
 			// Zoom is toggled off before the hand is cleared, so a held scope does not stay open
 			// with no weapon.
@@ -588,124 +588,124 @@ public class inventoryresimislemci : MonoBehaviour {
 			// rounds gives k = 18, wood stored 10·18·2 = 360 (shown 180) and grass 3·18·2 = 108
 			// (shown 54).
 			case "M4A1":			
-			craftobje.GetComponent<Craft>().itemcagir(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan")-1);
+			craftobje.GetComponent<Craft>().itemcagir(ObscuredPrefs.GetInt("sonkullanilan")-1);
 			// cagirilandeger must hold an integer string, or int.Parse throws.
-			if(int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger")) < 30){
-				int k = 30 - int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger"));
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",10 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",3 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",0 * k * 2);	
+			if(int.Parse(ObscuredPrefs.GetString("cagirilandeger")) < 30){
+				int k = 30 - int.Parse(ObscuredPrefs.GetString("cagirilandeger"));
+				ObscuredPrefs.SetInt("istenilentahta",10 * k * 2);
+				ObscuredPrefs.SetInt("istenilenot",3 * k * 2);
+				ObscuredPrefs.SetInt("istenilenkaya",0 * k * 2);	
 			}
 			else{
 				// A full magazine stores zero costs, so confirming consumes nothing.
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",0);
+				ObscuredPrefs.SetInt("istenilentahta",0);
+				ObscuredPrefs.SetInt("istenilenot",0);
+				ObscuredPrefs.SetInt("istenilenkaya",0);
 			}
 				break;
 			case "AKM":
-			craftobje.GetComponent<Craft>().itemcagir(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan")-1);
-			if(int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger")) < 20){ 
-				int k = 20 - int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger"));
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",5 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",1 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",0 * k * 2);		
+			craftobje.GetComponent<Craft>().itemcagir(ObscuredPrefs.GetInt("sonkullanilan")-1);
+			if(int.Parse(ObscuredPrefs.GetString("cagirilandeger")) < 20){ 
+				int k = 20 - int.Parse(ObscuredPrefs.GetString("cagirilandeger"));
+				ObscuredPrefs.SetInt("istenilentahta",5 * k * 2);
+				ObscuredPrefs.SetInt("istenilenot",1 * k * 2);
+				ObscuredPrefs.SetInt("istenilenkaya",0 * k * 2);		
 			}
 			else{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",0);
+				ObscuredPrefs.SetInt("istenilentahta",0);
+				ObscuredPrefs.SetInt("istenilenot",0);
+				ObscuredPrefs.SetInt("istenilenkaya",0);
 			}
 				break;
 			case "AWM":
-			craftobje.GetComponent<Craft>().itemcagir(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan")-1);
-			if(int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger")) < 10){ 
-				int k = 10 - int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger"));
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",5 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",6 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",10 * k * 2);	
+			craftobje.GetComponent<Craft>().itemcagir(ObscuredPrefs.GetInt("sonkullanilan")-1);
+			if(int.Parse(ObscuredPrefs.GetString("cagirilandeger")) < 10){ 
+				int k = 10 - int.Parse(ObscuredPrefs.GetString("cagirilandeger"));
+				ObscuredPrefs.SetInt("istenilentahta",5 * k * 2);
+				ObscuredPrefs.SetInt("istenilenot",6 * k * 2);
+				ObscuredPrefs.SetInt("istenilenkaya",10 * k * 2);	
 			}
 			else{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",0);
+				ObscuredPrefs.SetInt("istenilentahta",0);
+				ObscuredPrefs.SetInt("istenilenot",0);
+				ObscuredPrefs.SetInt("istenilenkaya",0);
 			}
 				break;	
 			case "M107":
-			craftobje.GetComponent<Craft>().itemcagir(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan")-1);
-			if(int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger")) < 5){ 
-				int k = 5 - int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger"));
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",2 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",4 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",12 * k * 2);	
+			craftobje.GetComponent<Craft>().itemcagir(ObscuredPrefs.GetInt("sonkullanilan")-1);
+			if(int.Parse(ObscuredPrefs.GetString("cagirilandeger")) < 5){ 
+				int k = 5 - int.Parse(ObscuredPrefs.GetString("cagirilandeger"));
+				ObscuredPrefs.SetInt("istenilentahta",2 * k * 2);
+				ObscuredPrefs.SetInt("istenilenot",4 * k * 2);
+				ObscuredPrefs.SetInt("istenilenkaya",12 * k * 2);	
 			}
 			else{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",0);
+				ObscuredPrefs.SetInt("istenilentahta",0);
+				ObscuredPrefs.SetInt("istenilenot",0);
+				ObscuredPrefs.SetInt("istenilenkaya",0);
 			}
 				break;
 			case "AM4A1":			
-			craftobje.GetComponent<Craft>().itemcagir(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan")-1);
-			if(int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger")) < 30){
-				int k = 30 - int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger"));
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",10 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",3 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",0 * k * 2);	
+			craftobje.GetComponent<Craft>().itemcagir(ObscuredPrefs.GetInt("sonkullanilan")-1);
+			if(int.Parse(ObscuredPrefs.GetString("cagirilandeger")) < 30){
+				int k = 30 - int.Parse(ObscuredPrefs.GetString("cagirilandeger"));
+				ObscuredPrefs.SetInt("istenilentahta",10 * k * 2);
+				ObscuredPrefs.SetInt("istenilenot",3 * k * 2);
+				ObscuredPrefs.SetInt("istenilenkaya",0 * k * 2);	
 			}
 			else{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",0);
+				ObscuredPrefs.SetInt("istenilentahta",0);
+				ObscuredPrefs.SetInt("istenilenot",0);
+				ObscuredPrefs.SetInt("istenilenkaya",0);
 			}
 				break;
 			case "AAKM":
-			craftobje.GetComponent<Craft>().itemcagir(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan")-1);
-			if(int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger")) < 20){ 
-				int k = 20 - int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger"));
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",5 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",1 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",0 * k * 2);		
+			craftobje.GetComponent<Craft>().itemcagir(ObscuredPrefs.GetInt("sonkullanilan")-1);
+			if(int.Parse(ObscuredPrefs.GetString("cagirilandeger")) < 20){ 
+				int k = 20 - int.Parse(ObscuredPrefs.GetString("cagirilandeger"));
+				ObscuredPrefs.SetInt("istenilentahta",5 * k * 2);
+				ObscuredPrefs.SetInt("istenilenot",1 * k * 2);
+				ObscuredPrefs.SetInt("istenilenkaya",0 * k * 2);		
 			}
 			else{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",0);
+				ObscuredPrefs.SetInt("istenilentahta",0);
+				ObscuredPrefs.SetInt("istenilenot",0);
+				ObscuredPrefs.SetInt("istenilenkaya",0);
 			}
 				break;
 			case "AAWM":
-			craftobje.GetComponent<Craft>().itemcagir(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan")-1);
-			if(int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger")) < 10){ 
-				int k = 10 - int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger"));
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",5 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",6 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",10 * k * 2);	
+			craftobje.GetComponent<Craft>().itemcagir(ObscuredPrefs.GetInt("sonkullanilan")-1);
+			if(int.Parse(ObscuredPrefs.GetString("cagirilandeger")) < 10){ 
+				int k = 10 - int.Parse(ObscuredPrefs.GetString("cagirilandeger"));
+				ObscuredPrefs.SetInt("istenilentahta",5 * k * 2);
+				ObscuredPrefs.SetInt("istenilenot",6 * k * 2);
+				ObscuredPrefs.SetInt("istenilenkaya",10 * k * 2);	
 			}
 			else{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",0);
+				ObscuredPrefs.SetInt("istenilentahta",0);
+				ObscuredPrefs.SetInt("istenilenot",0);
+				ObscuredPrefs.SetInt("istenilenkaya",0);
 			}
 				break;	
 			case "AM107":
-			craftobje.GetComponent<Craft>().itemcagir(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("sonkullanilan")-1);
-			if(int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger")) < 5){ 
-				int k = 5 - int.Parse(CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger"));
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",2 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",4 * k * 2);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",12 * k * 2);	
+			craftobje.GetComponent<Craft>().itemcagir(ObscuredPrefs.GetInt("sonkullanilan")-1);
+			if(int.Parse(ObscuredPrefs.GetString("cagirilandeger")) < 5){ 
+				int k = 5 - int.Parse(ObscuredPrefs.GetString("cagirilandeger"));
+				ObscuredPrefs.SetInt("istenilentahta",2 * k * 2);
+				ObscuredPrefs.SetInt("istenilenot",4 * k * 2);
+				ObscuredPrefs.SetInt("istenilenkaya",12 * k * 2);	
 			}
 			else{
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilentahta",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenot",0);
-				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("istenilenkaya",0);
+				ObscuredPrefs.SetInt("istenilentahta",0);
+				ObscuredPrefs.SetInt("istenilenot",0);
+				ObscuredPrefs.SetInt("istenilenkaya",0);
 			}
 			break;
 		}
 		// An empty hand or an unlisted name skips the switch, so earlier stored costs are shown.
-		dmtahta.GetComponent<Text>().text = ""+CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("istenilentahta")/2;
-		dmot.GetComponent<Text>().text = ""+CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("istenilenot")/2;
-		dmkaya.GetComponent<Text>().text = ""+CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("istenilenkaya")/2;
+		dmtahta.GetComponent<Text>().text = ""+ObscuredPrefs.GetInt("istenilentahta")/2;
+		dmot.GetComponent<Text>().text = ""+ObscuredPrefs.GetInt("istenilenot")/2;
+		dmkaya.GetComponent<Text>().text = ""+ObscuredPrefs.GetInt("istenilenkaya")/2;
 	}
 	
 	/// <summary>
@@ -713,10 +713,10 @@ public class inventoryresimislemci : MonoBehaviour {
 	/// absolute values through RPC, not as deltas.
 	/// </summary>
 	public void doldurtamamla(){
-		if(craftobje.GetComponent<Craft>().tahta >= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("istenilentahta")/2 && craftobje.GetComponent<Craft>().ot >= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("istenilenot")/2 && craftobje.GetComponent<Craft>().kaya >= CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("istenilenkaya")/2){
-			craftobje.GetComponent<NetworkView>().RPC ("tahtaguncelle",RPCMode.All, craftobje.GetComponent<Craft>().tahta - CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("istenilentahta")/2);
-			craftobje.GetComponent<NetworkView>().RPC ("otguncelle", RPCMode.All, craftobje.GetComponent<Craft>().ot - CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("istenilenot")/2);
-			craftobje.GetComponent<NetworkView>().RPC ("kayaguncelle", RPCMode.All, craftobje.GetComponent<Craft>().kaya - CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetInt("istenilenkaya")/2);
+		if(craftobje.GetComponent<Craft>().tahta >= ObscuredPrefs.GetInt("istenilentahta")/2 && craftobje.GetComponent<Craft>().ot >= ObscuredPrefs.GetInt("istenilenot")/2 && craftobje.GetComponent<Craft>().kaya >= ObscuredPrefs.GetInt("istenilenkaya")/2){
+			craftobje.GetComponent<NetworkView>().RPC ("tahtaguncelle",RPCMode.All, craftobje.GetComponent<Craft>().tahta - ObscuredPrefs.GetInt("istenilentahta")/2);
+			craftobje.GetComponent<NetworkView>().RPC ("otguncelle", RPCMode.All, craftobje.GetComponent<Craft>().ot - ObscuredPrefs.GetInt("istenilenot")/2);
+			craftobje.GetComponent<NetworkView>().RPC ("kayaguncelle", RPCMode.All, craftobje.GetComponent<Craft>().kaya - ObscuredPrefs.GetInt("istenilenkaya")/2);
 			switch(elimdeki){
 				case "M4A1":
 				case "AM4A1":
@@ -740,8 +740,8 @@ public class inventoryresimislemci : MonoBehaviour {
 			mermitext.active = true;
 			// The slot is re-read after refilling, so the label shows the updated round count.
 			craftobje.GetComponent<Craft>().itemcagir(eldeki-1);
-			mermitextz.GetComponent<Text>().text = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetString("cagirilandeger");
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("elimdekidegisti",1);
+			mermitextz.GetComponent<Text>().text = ObscuredPrefs.GetString("cagirilandeger");
+			ObscuredPrefs.SetInt("elimdekidegisti",1);
 			craftobje.GetComponent<Craft>().itemleritextle();
 			craftobje.GetComponent<Craft>().crafttextle();
 			// The server-side info is refreshed last, after the local resource and item texts are
@@ -760,7 +760,7 @@ public class inventoryresimislemci : MonoBehaviour {
 		{ 
 			craftobje.GetComponent<Craft>().kamera.GetComponent<Neyebakiyorum>().alinacakgobje.GetComponent<NetworkView>().RPC("kullanildimmi", RPCMode.All,true);
 			eklendimi = false;
-			eklendimi = craftobje.GetComponent<Craft>().itemeklez((string)craftobje.GetComponent<Craft>().kamera.GetComponent<Neyebakiyorum>().alinacakobje,""+craftobje.GetComponent<Craft>().kamera.GetComponent<Neyebakiyorum>().alinacakobjedeger);
+			eklendimi = craftobje.GetComponent<Craft>().itemeklez(craftobje.GetComponent<Craft>().kamera.GetComponent<Neyebakiyorum>().alinacakobje,""+craftobje.GetComponent<Craft>().kamera.GetComponent<Neyebakiyorum>().alinacakobjedeger);
 			
 			if(eklendimi == true){
 				if(craftobje.GetComponent<Craft>().kamera.GetComponent<Neyebakiyorum>().alinacakgobje != null)
