@@ -1,5 +1,4 @@
 using System.Collections;
-using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UnityEngine.UI;
@@ -128,8 +127,6 @@ public class FPSPlayerControl : MonoBehaviour
 
 	private ObscuredString elimdeki;
 
-	private static Dictionary<string, int> dx;
-
 	private void Start()
 	{
 		cameraz = kamera.GetComponent<Camera>();
@@ -138,7 +135,7 @@ public class FPSPlayerControl : MonoBehaviour
 		joystick = GameObject.Find("Joystick");
 		cross = GameObject.Find("cross");
 		crossd = GameObject.Find("crossd");
-		crossd.SetActive(value: false);
+		crossd.SetActive(false);
 	}
 
 	private void Update()
@@ -157,8 +154,8 @@ public class FPSPlayerControl : MonoBehaviour
 			elimdeki = inv.GetComponent<inventoryresimislemci>().elimdeki;
 			hasar = inv.GetComponent<inventoryresimislemci>().silahhasar(inv.GetComponent<inventoryresimislemci>().eldeki);
 			normalcam.GetComponent<Camera>().fieldOfView = 60f;
-			scope.SetActive(value: false);
-			cross.SetActive(value: true);
+			scope.SetActive(false);
+			cross.SetActive(true);
 			zoomdurumu = false;
 		}
 		// atesettim is set by atesdur. calisiyor lets only one 5-second refresh run at a time, so
@@ -283,10 +280,7 @@ public class FPSPlayerControl : MonoBehaviour
 	{
 		if (cal)
 		{
-			if (cal)
-			{
-				GetComponent<NetworkView>().RPC("sescal2", RPCMode.All);
-			}
+			GetComponent<NetworkView>().RPC("sescal2", RPCMode.All);
 			yield return new WaitForSeconds(s);
 			StartCoroutine(sescald(0.5f));
 		}
@@ -329,9 +323,9 @@ public class FPSPlayerControl : MonoBehaviour
 						Ray ray = cameraz.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0f));
 						// The round is spent before the raycast, so a miss or an out-of-range hit
 						// still costs ammo.
-						mermi = (ObscuredInt)mermi - 1;
+						mermi -= 1;
 						mermitext.GetComponent<Text>().text = string.Empty + mermi;
-						if (Physics.Raycast(ray, out hit) && hit.distance < (float)menzil)
+						if (Physics.Raycast(ray, out hit) && hit.distance < menzil)
 						{
 							karsikonum = hit.transform.gameObject;
 							// Players take hasar on "beden" and double on "kafa". Zombies take
@@ -341,13 +335,13 @@ public class FPSPlayerControl : MonoBehaviour
 							{
 								if (hit.transform.gameObject.name == "beden")
 								{
-									crossd.SetActive(value: true);
+									crossd.SetActive(true);
 									crossd.GetComponent<kendinikapa>().kapat();
 									karsikonum.GetComponent<benimnet>().nt.RPC("damage", RPCMode.All, (int)hasar);
 								}
 								else if (hit.transform.gameObject.name == "kafa")
 								{
-									crossd.SetActive(value: true);
+									crossd.SetActive(true);
 									crossd.GetComponent<kendinikapa>().kapat();
 									karsikonum.GetComponent<benimnet>().nt.RPC("damage", RPCMode.All, (int)hasar * 2);
 								}
@@ -357,14 +351,14 @@ public class FPSPlayerControl : MonoBehaviour
 							{
 								if (hit.transform.gameObject.name == "beden")
 								{
-									crossd.SetActive(value: true);
+									crossd.SetActive(true);
 									crossd.GetComponent<kendinikapa>().kapat();
 									karsikonum.GetComponent<benimnet>().nt.RPC("don", RPCMode.All);
 									karsikonum.GetComponent<benimnet>().nt.RPC("damage", RPCMode.All, (int)hasar / 10);
 								}
 								else if (hit.transform.gameObject.name == "kafa")
 								{
-									crossd.SetActive(value: true);
+									crossd.SetActive(true);
 									crossd.GetComponent<kendinikapa>().kapat();
 									karsikonum.GetComponent<benimnet>().nt.RPC("damage", RPCMode.All, 25);
 								}
@@ -387,13 +381,13 @@ public class FPSPlayerControl : MonoBehaviour
 						{
 							if (hit.transform.gameObject.name == "beden")
 							{
-								crossd.SetActive(value: true);
+								crossd.SetActive(true);
 								crossd.GetComponent<kendinikapa>().kapat();
 								karsikonum.GetComponent<benimnet>().nt.RPC("damage", RPCMode.All, (int)hasar);
 							}
 							else if (hit.transform.gameObject.name == "kafa")
 							{
-								crossd.SetActive(value: true);
+								crossd.SetActive(true);
 								crossd.GetComponent<kendinikapa>().kapat();
 								karsikonum.GetComponent<benimnet>().nt.RPC("damage", RPCMode.All, (int)hasar * 2);
 							}
@@ -403,14 +397,14 @@ public class FPSPlayerControl : MonoBehaviour
 						{
 							if (hit.transform.gameObject.name == "beden")
 							{
-								crossd.SetActive(value: true);
+								crossd.SetActive(true);
 								crossd.GetComponent<kendinikapa>().kapat();
 								karsikonum.GetComponent<benimnet>().nt.RPC("don", RPCMode.All);
 								karsikonum.GetComponent<benimnet>().nt.RPC("damage", RPCMode.All, (int)hasar);
 							}
 							else if (hit.transform.gameObject.name == "kafa")
 							{
-								crossd.SetActive(value: true);
+								crossd.SetActive(true);
 								crossd.GetComponent<kendinikapa>().kapat();
 								karsikonum.GetComponent<benimnet>().nt.RPC("don", RPCMode.All);
 								karsikonum.GetComponent<benimnet>().nt.RPC("damage", RPCMode.All, 75);
@@ -452,11 +446,9 @@ public class FPSPlayerControl : MonoBehaviour
 		}
 		// Reached once atesdur has cleared atesetmeyebasla. It ends the shoot animation and
 		// restores movement permission.
-		int num = 0;
-		while (num < 10)
+		for (int i = 0; i < 10; i++)
 		{
 			StopCoroutine(AtesEt());
-			num++;
 		}
 		GetComponent<NetworkView>().RPC("animolumsuz", RPCMode.All, "Shoot");
 		PlayerPrefs.SetInt("hareketizin", 1);
@@ -467,10 +459,10 @@ public class FPSPlayerControl : MonoBehaviour
 	/// </summary>
 	public void kancik(Vector3 konum)
 	{
-		GameObject gameObject = Instantiate(kanpart, konum, kanpart.transform.rotation) as GameObject;
-		gameObject.transform.LookAt(base.transform);
-		gameObject.GetComponent<kendinikapa>().sure = 0.9f;
-		gameObject.GetComponent<kendinikapa>().kapat();
+		GameObject kan = Instantiate(kanpart, konum, kanpart.transform.rotation) as GameObject;
+		kan.transform.LookAt(transform);
+		kan.GetComponent<kendinikapa>().sure = 0.9f;
+		kan.GetComponent<kendinikapa>().kapat();
 	}
 
 	/// <summary>
@@ -505,7 +497,7 @@ public class FPSPlayerControl : MonoBehaviour
 	public void atesbasla()
 	{
 		// An empty hand does not start firing.
-		if (!(inv.GetComponent<inventoryresimislemci>().elimdeki != string.Empty))
+		if (inv.GetComponent<inventoryresimislemci>().elimdeki == string.Empty)
 		{
 			return;
 		}
@@ -563,15 +555,15 @@ public class FPSPlayerControl : MonoBehaviour
 			if (zoomdurumu)
 			{
 				normalcam.GetComponent<Camera>().fieldOfView = 60f;
-				scope.SetActive(value: false);
-				cross.SetActive(value: true);
+				scope.SetActive(false);
+				cross.SetActive(true);
 				zoomdurumu = false;
 			}
 			else
 			{
 				normalcam.GetComponent<Camera>().fieldOfView = 20f;
-				scope.SetActive(value: true);
-				cross.SetActive(value: false);
+				scope.SetActive(true);
+				cross.SetActive(false);
 				zoomdurumu = true;
 			}
 		}

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -17,7 +16,7 @@ public class ImpactEffect : MonoBehaviour
 	{
 		if (!ps.IsAlive())
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }
