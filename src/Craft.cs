@@ -181,9 +181,9 @@ public bool yollabana=true;
 		anim = GetComponentInChildren<Animator>();
 		
 		
-		GameObject asr = new GameObject();
-		menu.transform.parent=asr.transform;
-		menu2.transform.parent=asr.transform;
+		GameObject menuler = new GameObject();
+		menu.transform.parent=menuler.transform;
+		menu2.transform.parent=menuler.transform;
 		
 		
 		
@@ -374,20 +374,20 @@ public bool yollabana=true;
 		while(true){
 					
 			
-			WWWForm fordd = new WWWForm();
-			fordd.AddField("komut", "onlinegel");
-			fordd.AddField("kullaniciadi", ObscuredPrefs.GetString("kullaniciadi"));
+			WWWForm form = new WWWForm();
+			form.AddField("komut", "onlinegel");
+			form.AddField("kullaniciadi", ObscuredPrefs.GetString("kullaniciadi"));
 			
 			var url = "http://gamebackend.example/zombiedb.php";
 			
-			WWW wzdfd= new WWW(url, fordd);
+			WWW w= new WWW(url, form);
 			
-			yield return wzdfd;
+			yield return w;
 			
-			if(wzdfd.text!=null) {
+			if(w.text!=null) {
 				// An answer that is not a number counts as not free.
 				int online;
-				ObscuredPrefs.SetInt("online",int.TryParse(wzdfd.text, out online) ? online : 1);
+				ObscuredPrefs.SetInt("online",int.TryParse(w.text, out online) ? online : 1);
 			}
 			if(ObscuredPrefs.GetInt("online")>=0) {
 				break;
@@ -419,8 +419,7 @@ public bool yollabana=true;
 	IEnumerator reklamsay() {
 		yield return new WaitForSeconds(600);
 		
-		bool gelebilirmi=false;
-		gelebilirmi=reklamsorgu();
+		bool gelebilirmi=reklamsorgu();
 		
 		if(gelebilirmi) {
 			
@@ -442,8 +441,7 @@ public bool yollabana=true;
 	IEnumerator beklemedeyim() {
 		yield return new WaitForSeconds(60);
 		
-		bool gelebilirmi=false;
-		gelebilirmi=reklamsorgu();
+		bool gelebilirmi=reklamsorgu();
 		
 		if(gelebilirmi) {
 			
@@ -502,9 +500,9 @@ public bool yollabana=true;
 		anamenu.SetActive(false);
 		touch.SetActive(true);
 		
-		GameObject asd = GameObject.Find("Canvas");
-		asd.SetActive(false);
-		asd.SetActive(true);
+		GameObject canvas = GameObject.Find("Canvas");
+		canvas.SetActive(false);
+		canvas.SetActive(true);
 		
 		GetComponentInChildren<Neyebakiyorum>().enabled=true;
 		GetComponent<NetworkView>().RPC("spawnkapa",RPCMode.AllBuffered);
@@ -609,10 +607,10 @@ public bool yollabana=true;
 
     [RPC]
     private void herseyikapa() {
-        GetComponent<Craft>().inv.active = false;
-        GetComponent<Craft>().menu.active = false;
-        GetComponent<Craft>().menu2.active = false;
-        GetComponent<Craft>().menu3.active = false;
+        inv.active = false;
+        menu.active = false;
+        menu2.active = false;
+        menu3.active = false;
 
         GetComponentInChildren<Neyebakiyorum>().enabled = false;
         StartCoroutine(gerisaycik());
@@ -698,7 +696,6 @@ public bool yollabana=true;
 	}
 	
 	void craftayir() {
-		int s2=0;
 		craftlist.Clear();
 		if(craftText!=null) {
 			
@@ -714,7 +711,7 @@ public bool yollabana=true;
 				craftcagir(s);
 			}
 			
-			switch(s2) {
+			switch(s) {
 				case 0:
 				GetComponent<NetworkView>().RPC("tahtaguncelle",RPCMode.AllBuffered,int.Parse(ObscuredPrefs.GetString("craftcagirilandeger")));
 				break;
@@ -728,8 +725,6 @@ public bool yollabana=true;
 				break;
 				
 			}
-			
-			s2++;
 			
 		}
 		
@@ -762,23 +757,23 @@ public bool yollabana=true;
 	
 	
 	
-	public void craftguncelle(int s,string sd,int sds) {
+	public void craftguncelle(int s,string isim,int deger) {
 		
-		craftlist[s]=""+sd+"&"+sds;
+		craftlist[s]=""+isim+"&"+deger;
 		
-		if(sd=="tahta") {
+		if(isim=="tahta") {
 			if(tahtatext!=null) {
-				tahtatext.GetComponent<Text>().text=""+sds;
+				tahtatext.GetComponent<Text>().text=""+deger;
 			}
 		}
-		else if(sd=="ot") {
+		else if(isim=="ot") {
 			if(ottext!=null) {
-				ottext.GetComponent<Text>().text=""+sds;
+				ottext.GetComponent<Text>().text=""+deger;
 			}
 		}
-		else if(sd=="kaya") {
+		else if(isim=="kaya") {
 			if(kayatext!=null) {
-				kayatext.GetComponent<Text>().text=""+sds;
+				kayatext.GetComponent<Text>().text=""+deger;
 			}
 		}
 		
@@ -865,10 +860,10 @@ public bool yollabana=true;
 		
 	}
 	
-	public void mermiguncelle(int s,string sd ,int sds) {
+	public void mermiguncelle(int s,string isim ,int deger) {
 		s-=1;
 		
-		inventory[s]=""+sd+"&"+sds;
+		inventory[s]=""+isim+"&"+deger;
 		
 		itemleritextle();
 		ObscuredPrefs.SetInt("yolladim",1);

@@ -47,8 +47,8 @@ public class KullaniciKayit : MonoBehaviour
       
         if (ObscuredPrefs.GetInt("kayitoldumu") == 1)
         {
-            id.GetComponent<InputField>().placeholder.GetComponent<Text>().text = ObscuredPrefs.GetString("kid");
-            pass.GetComponent<InputField>().placeholder.GetComponent<Text>().text = "*****";
+            id.placeholder.GetComponent<Text>().text = ObscuredPrefs.GetString("kid");
+            pass.placeholder.GetComponent<Text>().text = "*****";
             kayitkontrol = 1;
             hatirla.isOn = true;
         }
@@ -58,8 +58,8 @@ public class KullaniciKayit : MonoBehaviour
     {
         if (ObscuredPrefs.GetInt("kayitoldumu") == 1)
         {
-            id.GetComponent<InputField>().placeholder.GetComponent<Text>().text = ObscuredPrefs.GetString("kid");
-            pass.GetComponent<InputField>().placeholder.GetComponent<Text>().text = "*****";
+            id.placeholder.GetComponent<Text>().text = ObscuredPrefs.GetString("kid");
+            pass.placeholder.GetComponent<Text>().text = "*****";
             kayitkontrol = 1;
             hatirla.isOn = true;
         }
@@ -268,16 +268,16 @@ public class KullaniciKayit : MonoBehaviour
                 {
                     while (true)
                     {
-                        WWWForm fordd = new WWWForm();
-                        fordd.AddField("komut", "onlinegel");
-                        fordd.AddField("kullaniciadi",ObscuredPrefs.GetString("kid"));
-                        WWW wzdfd = new WWW(url, fordd);
-                        yield return wzdfd;
-                        if (wzdfd.text != null)
+                        WWWForm onlineform = new WWWForm();
+                        onlineform.AddField("komut", "onlinegel");
+                        onlineform.AddField("kullaniciadi",ObscuredPrefs.GetString("kid"));
+                        WWW onlinecevap = new WWW(url, onlineform);
+                        yield return onlinecevap;
+                        if (onlinecevap.text != null)
                         {
                             // An answer that is not a number counts as not free.
                             int online;
-                            ObscuredPrefs.SetInt("online", int.TryParse(wzdfd.text, out online) ? online : 1);
+                            ObscuredPrefs.SetInt("online", int.TryParse(onlinecevap.text, out online) ? online : 1);
                         }
                         if (ObscuredPrefs.GetInt("online") >= 0)
                         {
@@ -317,14 +317,14 @@ public class KullaniciKayit : MonoBehaviour
             {
                 while (true)
                 {
-                    WWWForm fordd = new WWWForm();
-                    fordd.AddField("komut", "onlinegel");
-                    fordd.AddField("kullaniciadi", id.text);
-                    WWW wzdfd = new WWW(url, fordd);
-                    yield return wzdfd;
-                    Debug.Log(wzdfd.text);
+                    WWWForm onlineform = new WWWForm();
+                    onlineform.AddField("komut", "onlinegel");
+                    onlineform.AddField("kullaniciadi", id.text);
+                    WWW onlinecevap = new WWW(url, onlineform);
+                    yield return onlinecevap;
+                    Debug.Log(onlinecevap.text);
                     int online;
-                    ObscuredPrefs.SetInt("online", int.TryParse(wzdfd.text, out online) ? online : 1);
+                    ObscuredPrefs.SetInt("online", int.TryParse(onlinecevap.text, out online) ? online : 1);
                     if (ObscuredPrefs.GetInt("online") >= 0)
                     {
                         break;
@@ -362,14 +362,14 @@ public class KullaniciKayit : MonoBehaviour
         {
             while (true)
             {
-                WWWForm fordd = new WWWForm();
-                fordd.AddField("komut", "onlinegel");
-                fordd.AddField("kullaniciadi", id.text);
-                WWW wzdfd = new WWW(url, fordd);
-                yield return wzdfd;
-                Debug.Log(wzdfd.text);
+                WWWForm onlineform = new WWWForm();
+                onlineform.AddField("komut", "onlinegel");
+                onlineform.AddField("kullaniciadi", id.text);
+                WWW onlinecevap = new WWW(url, onlineform);
+                yield return onlinecevap;
+                Debug.Log(onlinecevap.text);
                 int online;
-                ObscuredPrefs.SetInt("online", int.TryParse(wzdfd.text, out online) ? online : 1);
+                ObscuredPrefs.SetInt("online", int.TryParse(onlinecevap.text, out online) ? online : 1);
                 if (ObscuredPrefs.GetInt("online") >= 0)
                 {
                     break;

@@ -12,7 +12,7 @@ public class fb : MonoBehaviour {
 	
 	}
 	public void fbac(string s){
-		Application.OpenURL(string.Empty+s);
+		Application.OpenURL(s);
 		
 	}
 }

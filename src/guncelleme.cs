@@ -28,15 +28,12 @@ public class guncelleme : MonoBehaviour {
 										kontrol = false;
 										itemler = GameObject.FindGameObjectsWithTag ("item");
 					zombiler = GameObject.FindGameObjectsWithTag("zombis");
-										int k = 0;
-										int m = 0;
 										gyedek = gidecek;
 										gidecek = new GameObject[gidecek.Length + 1];
 										for (int y = 0; y < gyedek.Length; y++) {
 												gidecek [y] = gyedek [y];
 										}
-										gidecek [gyedek.Length + m] = playerlar [z];
-										m++;
+										gidecek [gyedek.Length] = playerlar [z];
 										itemmermi = new int[itemler.Length];
 										itemisim = new string[itemler.Length];
 										for (int u = 0; u < itemler.Length; u++) {

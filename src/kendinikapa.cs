@@ -37,10 +37,6 @@ public class kendinikapa : MonoBehaviour {
             sure = 0.5f;
             
         }
-        else
-        {
-           
-        }
 	}
 	
 	// Update is called once per frame
@@ -71,7 +67,7 @@ public class kendinikapa : MonoBehaviour {
                    
                     Network.Destroy(GetComponent<NetworkView>().viewID); 
                 }
-                else if(netyok)
+                else
                 {
                     Destroy(gameObject);
                 }

@@ -39,24 +39,17 @@ public class networkislemci : MonoBehaviour
                     loot = GameObject.FindGameObjectsWithTag("loot");
                     zomloot = GameObject.FindGameObjectsWithTag("zombispawn");
 
-                    int sayi = 0;
-
                     for (int i = 0; i < loot.Length; i++)
                     {
-                        loot[sayi].active = true;
+                        loot[i].active = true;
 
-                        loot[sayi].GetComponent<Lootspawn>().ilkdog();
-
-                        sayi++;
+                        loot[i].GetComponent<Lootspawn>().ilkdog();
                     }
 
-                    int z = 0;
                     for (int i = 0; i < zomloot.Length; i++)
                     {
-                        zomloot[z].active = true;
-                        zomloot[z].GetComponent<Zombiespawn>().ilkdog();
-
-                        z++;
+                        zomloot[i].active = true;
+                        zomloot[i].GetComponent<Zombiespawn>().ilkdog();
                     }
                 }
         }

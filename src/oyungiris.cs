@@ -110,8 +110,8 @@ public class oyungiris : MonoBehaviour {
         Debug.Log("Server kuruluyor");
         // Allows up to 32 connections on port 25009 without NAT punchthrough.
         Network.InitializeServer(32, 25009, false);
-        string ipadress = "Cannon Game";
-        MasterServer.RegisterHost(registeredGameName, ipadress, "Runs");
+        string sunucuadi = "Cannon Game";
+        MasterServer.RegisterHost(registeredGameName, sunucuadi, "Runs");
         d = 0;
     }
 
