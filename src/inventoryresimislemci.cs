@@ -51,7 +51,7 @@ public class inventoryresimislemci : MonoBehaviour {
 	/// Holds the name of the item in hand, matched by exact string against the lists in
 	/// silahlistesi and the literals below.
 	/// </summary>
-	public ObscuredString elimdeki; 			// deðeri elimdeki item yoksa ("") olacak
+	public ObscuredString elimdeki; 			// değeri elimdeki item yoksa ("") olacak
 	public bool silahmival;
 	public bool meleemival;
 	public bool assultmu;
